@@ -318,9 +318,13 @@ namespace ScanDownload {
                     Handshake = Handshake.None,
                     ReadBufferSize = 9096,
                     RtsEnable = true,
-                    DtrEnable = true,
-                    ReceivedBytesThreshold = 1
+                    DtrEnable = true
                 }};
+            try {
+                _cs.ComPort.ReceivedBytesThreshold = 1;
+            }
+            catch {
+            }
             
             // The provider gets the same SerialPort object that _cs holds.
             Sdp.SerialPortSettings = _cs.ComPort;
@@ -356,10 +360,16 @@ namespace ScanDownload {
                     Handshake = Handshake.None,
                     ReadBufferSize = 9096,
                     RtsEnable = true,
-                    DtrEnable = true,
-                    ReceivedBytesThreshold = 1
+                    DtrEnable = true
                 }
             };
+            try
+            {
+                _cs.ComPort.ReceivedBytesThreshold = 1;
+            }
+            catch
+            {
+            }
 
             return _cs.ComPort;
         }

@@ -9,7 +9,6 @@ using System.Threading;
 using ScanDownload.Enums;
 using ScanDownload.Events;
 using ScanDownload.Exceptions;
-using ScanDownload.HelperClass;
 using ScanDownload.Properties;
 
 namespace ScanDownload.DataTier
@@ -117,14 +116,32 @@ namespace ScanDownload.DataTier
                 // setting says.
                 _cs.ComPort.RtsEnable = false;
                 _cs.ComPort.DtrEnable = Settings.Default.CalteVik_DtrEnable;
-                _cs.ComPort.ReceivedBytesThreshold = Settings.Default.CalteVik_ReceivedBytesThreshold;
+                try
+                {
+                    _cs.ComPort.ReceivedBytesThreshold = Settings.Default.CalteVik_ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
 
                 // The saved threshold is overridden, so DataReceived fires only after 100 bytes
                 // are buffered.
-                _cs.ComPort.ReceivedBytesThreshold = 100;
+                try
+                {
+                    _cs.ComPort.ReceivedBytesThreshold = 100;
+                }
+                catch
+                {
+                }
                 _cs.ComPort.WriteBufferSize = 100; 
                 // 63 is the byte used in place of characters that fail the parity check.
-                _cs.ComPort.ParityReplace = 63;
+                try
+                {
+                    _cs.ComPort.ParityReplace = 63;
+                }
+                catch
+                {
+                }
                 return _cs.ComPort;
             }       
 
@@ -143,9 +160,24 @@ namespace ScanDownload.DataTier
                 Settings.Default["CalteVik_ReadBufferSize"] = _cs.ComPort.ReadBufferSize;
                 Settings.Default["CalteVik_RtsEnable"] = _cs.ComPort.RtsEnable;
                 Settings.Default["CalteVik_DtrEnable"] = _cs.ComPort.DtrEnable;
-                Settings.Default["CalteVik_ReceivedBytesThreshold"] = _cs.ComPort.ReceivedBytesThreshold;
+                try
+                {
+                    Settings.Default["CalteVik_ReceivedBytesThreshold"] = _cs.ComPort.ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
                 Settings.Default.Save();
             }       
+        }
+
+        /// <summary>
+        /// A serial scanner has no drive, so none is found: returns an empty string, the same
+        /// not-found value as the file scanners.
+        /// </summary>
+        public string DriveLetter()
+        {
+            return "";
         }
 
         /// <summary>

@@ -12,7 +12,6 @@ using ErrorLoggerLib;
 using ScanDownload.Enums;
 using ScanDownload.Events;
 using ScanDownload.Exceptions;
-using ScanDownload.HelperClass;
 using ScanDownload.Properties;
 
 namespace ScanDownload.DataTier
@@ -304,7 +303,13 @@ namespace ScanDownload.DataTier
                     cs.ComPort.ReadBufferSize = _serialPort.ReadBufferSize;
                     cs.ComPort.RtsEnable = _serialPort.RtsEnable;
                     cs.ComPort.DtrEnable = _serialPort.DtrEnable;
-                    cs.ComPort.ReceivedBytesThreshold = _serialPort.ReceivedBytesThreshold;
+                    try
+                    {
+                        cs.ComPort.ReceivedBytesThreshold = _serialPort.ReceivedBytesThreshold;
+                    }
+                    catch
+                    {
+                    }
                     // The port is opened before the handler is attached. Bytes that arrive in that
                     // gap can raise DataReceived before the handler exists.
                     cs.ComPort.Open();

@@ -6,7 +6,7 @@ using System.IO.Ports;
 using ScanDownload.Enums;
 using ScanDownload.Events;
 using System.ComponentModel;
-using ErrorLogger;
+using ErrorLoggerLib;
 
 namespace ScanDownload.DataTier
 {

@@ -101,12 +101,18 @@ namespace ScanDownload.DataTier
                 {
                     Settings.Default.JetMem_Handshake = _cs.ComPort.Handshake;
                 }
-                // These four values are assigned without a fallback, so an out-of-range stored
+                // These three values are assigned without a fallback, so an out-of-range stored
                 // value throws out of the getter.
                 _cs.ComPort.ReadBufferSize = Settings.Default.JetMem_ReadBufferSize;
                 _cs.ComPort.RtsEnable = Settings.Default.JetMem_RtsEnable;
                 _cs.ComPort.DtrEnable = Settings.Default.JetMem_DtrEnable;
-                _cs.ComPort.ReceivedBytesThreshold = Settings.Default.JetMem_ReceivedBytesThreshold;
+                try
+                {
+                    _cs.ComPort.ReceivedBytesThreshold = Settings.Default.JetMem_ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
                 return _cs.ComPort;
             }
             set
@@ -121,9 +127,24 @@ namespace ScanDownload.DataTier
                 Settings.Default.JetMem_ReadBufferSize = _cs.ComPort.ReadBufferSize;
                 Settings.Default.JetMem_RtsEnable = _cs.ComPort.RtsEnable;
                 Settings.Default.JetMem_DtrEnable = _cs.ComPort.DtrEnable;
-                Settings.Default.JetMem_ReceivedBytesThreshold = _cs.ComPort.ReceivedBytesThreshold;
+                try
+                {
+                    Settings.Default.JetMem_ReceivedBytesThreshold = _cs.ComPort.ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
             }
         }
+        /// <summary>
+        /// A serial scanner has no drive, so none is found: returns an empty string, the same
+        /// not-found value as the file scanners.
+        /// </summary>
+        public string DriveLetter()
+        {
+            return "";
+        }
+
         /// <summary>
         /// Not used for JetMem
         /// </summary>
@@ -376,7 +397,13 @@ namespace ScanDownload.DataTier
                 Cs.ComPort.ReadBufferSize = Settings.Default.JetMem_ReadBufferSize;
                 Cs.ComPort.RtsEnable = Settings.Default.JetMem_RtsEnable;
                 Cs.ComPort.DtrEnable = Settings.Default.JetMem_DtrEnable;
-                Cs.ComPort.ReceivedBytesThreshold = Settings.Default.JetMem_ReceivedBytesThreshold;
+                try
+                {
+                    Cs.ComPort.ReceivedBytesThreshold = Settings.Default.JetMem_ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
                 return Cs.ComPort;
             }
             set
@@ -391,7 +418,13 @@ namespace ScanDownload.DataTier
                 Settings.Default.JetMem_ReadBufferSize = Cs.ComPort.ReadBufferSize;
                 Settings.Default.JetMem_RtsEnable = Cs.ComPort.RtsEnable;
                 Settings.Default.JetMem_DtrEnable = Cs.ComPort.DtrEnable;
-                Settings.Default.JetMem_ReceivedBytesThreshold = Cs.ComPort.ReceivedBytesThreshold;
+                try
+                {
+                    Settings.Default.JetMem_ReceivedBytesThreshold = Cs.ComPort.ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
                 Settings.Default.Save();
             }
         }

@@ -8,10 +8,8 @@ using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using ScanDownload.ErrorMessages;
 using IniFile;
 using ScanDownload.Properties;
-using ScanDownload.Utility;
 using Strings = ScanDownload.Properties.Strings;
 
 namespace ScanDownload.DataTier

@@ -6,9 +6,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using ScanDownload.ErrorMessages;
 using ScanDownload.Properties;
-using ScanDownload.Utility;
 
 namespace ScanDownload.DataTier
 {
@@ -92,7 +90,13 @@ namespace ScanDownload.DataTier
                 _cs.ComPort.ReadBufferSize = Settings.Default.PressTuner_ReadBufferSize;
                 _cs.ComPort.RtsEnable = Settings.Default.PressTuner_RtsEnable;
                 _cs.ComPort.DtrEnable = Settings.Default.PressTuner_DtrEnable;
-                _cs.ComPort.ReceivedBytesThreshold = Settings.Default.PressTuner_ReceivedBytesThreshold;
+                try
+                {
+                    _cs.ComPort.ReceivedBytesThreshold = Settings.Default.PressTuner_ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
                 return _cs.ComPort;
             }
             set
@@ -107,9 +111,24 @@ namespace ScanDownload.DataTier
                 Settings.Default.PressTuner_ReadBufferSize = _cs.ComPort.ReadBufferSize;
                 Settings.Default.PressTuner_RtsEnable = _cs.ComPort.RtsEnable;
                 Settings.Default.PressTuner_DtrEnable = _cs.ComPort.DtrEnable;
-                Settings.Default.PressTuner_ReceivedBytesThreshold = _cs.ComPort.ReceivedBytesThreshold;
+                try
+                {
+                    Settings.Default.PressTuner_ReceivedBytesThreshold = _cs.ComPort.ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
             }
         }
+        /// <summary>
+        /// A serial scanner has no drive, so none is found: returns an empty string, the same
+        /// not-found value as the file scanners.
+        /// </summary>
+        public string DriveLetter()
+        {
+            return "";
+        }
+
         /// <summary>
         /// The no-worker test cannot report progress and always returns false.
         /// </summary>
@@ -266,7 +285,13 @@ namespace ScanDownload.DataTier
                 Cs.ComPort.ReadBufferSize = Settings.Default.PressTuner_ReadBufferSize;
                 Cs.ComPort.RtsEnable = Settings.Default.PressTuner_RtsEnable;
                 Cs.ComPort.DtrEnable = Settings.Default.PressTuner_DtrEnable;
-                Cs.ComPort.ReceivedBytesThreshold = Settings.Default.PressTuner_ReceivedBytesThreshold;
+                try
+                {
+                    Cs.ComPort.ReceivedBytesThreshold = Settings.Default.PressTuner_ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
                 return Cs.ComPort;
             }
             set
@@ -281,7 +306,13 @@ namespace ScanDownload.DataTier
                 Settings.Default.PressTuner_ReadBufferSize = Cs.ComPort.ReadBufferSize;
                 Settings.Default.PressTuner_RtsEnable = Cs.ComPort.RtsEnable;
                 Settings.Default.PressTuner_DtrEnable = Cs.ComPort.DtrEnable;
-                Settings.Default.PressTuner_ReceivedBytesThreshold = Cs.ComPort.ReceivedBytesThreshold;
+                try
+                {
+                    Settings.Default.PressTuner_ReceivedBytesThreshold = Cs.ComPort.ReceivedBytesThreshold;
+                }
+                catch
+                {
+                }
                 Settings.Default.Save();
             }
         }

@@ -68,6 +68,7 @@ namespace ScanDownload.Enums
         PressTuner,
         JetMem,
         LWPermTester,
-        Cytenia
+        Cytenia,
+        None
     }
 }
