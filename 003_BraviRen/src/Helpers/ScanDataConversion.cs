@@ -9,7 +9,6 @@ using BraviRen.Extenders;
 using BraviRen.Helpers;
 using BraviRen.Properties;
 using ScanDownload;
-using ScanDownload.Interfaces;
 
 #endregion
 
