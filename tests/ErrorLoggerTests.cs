@@ -9,12 +9,10 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("Settings")]
     public class ErrorLoggerTests : IDisposable
     {
         private readonly string _log = Path.GetTempFileName();
-        private static readonly System.Configuration.SettingsBase Settings = (System.Configuration.SettingsBase)
-            typeof(ErrorLogger).Assembly.GetType("ErrorLoggerLib.Properties.Settings").GetProperty("Default").GetValue(null);
+        private static readonly ErrorLoggerLib.Properties.Settings Settings = ErrorLoggerLib.Properties.Settings.Default;
 
         public ErrorLoggerTests()
         {
