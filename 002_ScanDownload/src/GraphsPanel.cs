@@ -90,6 +90,7 @@ namespace ScanDownload
 
             btnAccept.Text = Strings.Accept;
             btnCancel.Text = Strings.Cancel;
+            BtnGetData.Text = Strings.GetData;
             
             
             ChkShowRawData.Text = Strings.ShowRawData;
@@ -149,10 +150,10 @@ namespace ScanDownload
                     _stdp = new PermTesterDataProvider(ScanDataPath);
                     break;
                 case ScannerTypeEnum.LWPermTester:
-                    _stdp = new LWDataProvider(ScanDataPath, InfoHeaderData.ScanType);
+                    _stdp = new LWDataProvider(ScanDataPath, ScanType);
                     break;
                 case ScannerTypeEnum.Cytenia:
-                    _stdp = new CyteniaDataProvider(ScanDataPath, InfoHeaderData.ScanType);
+                    _stdp = new CyteniaDataProvider(ScanDataPath, ScanType);
                     break;
                 case ScannerTypeEnum.PressTuner:
                     _stdp = new PressTunerDataProvider(ScanDataPath);
@@ -308,8 +309,9 @@ namespace ScanDownload
                             BtnGetData.Enabled = true;
                         }
                         else {
-                            // Cache loads are written back through the provider only while the
-                            // scan list is enabled.
+                            // Cache loads are shown, then written back through the provider only
+                            // while the scan list is enabled.
+                            DisplayGraphs();
                             if (lgScanList.Enabled) {
                                 ((IDataProviderFactory)_stdp)?.PersistScanData(GetInfoData);
                             }
@@ -318,10 +320,12 @@ namespace ScanDownload
                     }
                 }
                 else if (dlt != DataLoadType.FromScanner && dlt != DataLoadType.FromScannerAppend) {
-                    // Clearing runs with ClearData set, so DisplayGraphs ignores GraphHeading.
+                    // Clearing scrolls the graphs back to the top and runs with ClearData set, so
+                    // DisplayGraphs ignores GraphHeading.
                     // Only after that does the series colour become transparent for later
                     // displays.
                     SystemVScrollBar1.Value = 0;
+                    SetGraphPanelPosition(0);
                     ClearData = true;
                     SetupDefaultGraphData();
                     LoadHeadingsListBox();
@@ -338,7 +342,8 @@ namespace ScanDownload
             }
             finally {
                 // Rebuilds the menu in every case, so the append items match whatever is loaded
-                // now. For scanner loads this runs before the worker has produced data.
+                // now. For scanner loads this runs before the worker has produced data, so
+                // BgWorkerRunWorkerCompleted rebuilds it again.
                 SetupCommandButton();
                 Cursor = Cursors.Default;
             }
@@ -464,6 +469,7 @@ namespace ScanDownload
                             g.btnSpell.Enabled = true;
                         }
                     }
+                    g.AllowPointEditing = g.IsEditable;
                     // Graphs stack with a 10 px gap. With height 200 the tops are 0, 210, 420 and
                     // so on. SelectRow uses the same h + 10 step.
                     top += g.Height + 10;
@@ -1173,7 +1179,8 @@ namespace ScanDownload
             var worker = (BackgroundWorker)sender;
             try {
                 LoadHeadingsListBox();
-                _stdp.DownLoadData(true, worker);
+                // Appends only to real scans; a remembered Append over the placeholder reads anew.
+                _stdp.DownLoadData(_currentDataLoadType == DataLoadType.FromScannerAppend && Acceptable(), worker);
 
                 if (CancelFlag) return;
                 Invoke((MethodInvoker)(() => {
@@ -1324,6 +1331,7 @@ namespace ScanDownload
 
             // The same placeholder test as Acceptable decides whether there is anything to show.
             if (_stdp != null && _stdp.Scans.Count > 0 && !_stdp.Scans[0].HeaderData.Name.Equals(Default)) { 
+                SetupCommandButton();
                 DisplayGraphs();
                 return; 
             }
@@ -1352,8 +1360,9 @@ namespace ScanDownload
         }
 
         private void MoveList(bool up) {
-            var startIndex = -1;
-            var endIndex = -1;
+            var selected = lgScanList.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).DefaultIfEmpty(-1).ToList();
+            var startIndex = selected.Min();
+            var endIndex = selected.Max();
             
             if (up) {
                 if (startIndex > 0) {
@@ -1579,6 +1588,7 @@ namespace ScanDownload
                 foreach (Graph g in GraphPanel.Controls) {
                     AdjustScale(g);
                 }
+                return;
             }
             var currentGraph = (Graph)GraphPanel.Controls[$"Graph{CurrentGraphIndex}"];
             AdjustScale(currentGraph);
@@ -1610,6 +1620,7 @@ namespace ScanDownload
                 foreach (Graph g in GraphPanel.Controls) {
                     AdjustSpan(g);
                 }
+                return;
             }
             var currentGraph = (Graph)GraphPanel.Controls[$"Graph{CurrentGraphIndex}"];
             AdjustSpan(currentGraph);

@@ -523,7 +523,6 @@ namespace ScanDownload.DataTier
         private void ParseScanData(string buffer1)
         {
             ScanDataConversion scdc;
-            Scans.Clear();
 
             // The First "P" Should Be Fairly Close To The Start
             int index = -1;

@@ -126,7 +126,6 @@ namespace ScanDownload.DataTier {
             scanObj.Message = Strings.ReadingData;
             worker.ReportProgress(0, scanObj);
             if (filesToRead.Any()) {
-                Scans.Clear();
                 foreach (string fileToRead in filesToRead) {
                     string scanIdentifier = "";
                     string extensioN = Path.GetExtension(fileToRead);

@@ -249,8 +249,8 @@ namespace ScanDownload.DataTier
 
         /// <summary>
         /// Downloads scans after the user presses the device button, saves the raw text, then
-        /// parses it into Scans. With appendData false Scans is replaced first, although parsing
-        /// clears it anyway.
+        /// parses it into Scans. With appendData false Scans is replaced first, otherwise the new
+        /// scans are added after the old ones.
         /// </summary>
         public void DownLoadData(bool appendData, BackgroundWorker worker)
         {
@@ -510,7 +510,6 @@ namespace ScanDownload.DataTier
         /// </summary>
         private void ParseScanData(string buffer1)
         {
-            Scans.Clear();
             buffer1 = buffer1.ToUpper();
 
             string[] blocks = buffer1.Split('Z');

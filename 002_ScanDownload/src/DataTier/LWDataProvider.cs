@@ -137,9 +137,6 @@ namespace ScanDownload.DataTier
                 // Sorting the file names fixes the scan order, so the scan numbers from
                 // ParseScanData follow file-name order.
                 Array.Sort(allFiles);
-                // This clears earlier scans even when appendData is true, so in practice the
-                // download always replaces the list.
-                Scans.Clear();
                 foreach (var allFile in allFiles)
                 {
                     using (var sr = new StreamReader(allFile))

@@ -325,8 +325,6 @@ namespace ScanDownload.DataTier
         /// </summary>
         private void ParseScanData(string buffer1)
         {
-            Scans.Clear();
-
             var end = buffer1.LastIndexOf("E", StringComparison.Ordinal);
             if (end > -1)
             {

@@ -508,8 +508,6 @@ namespace ScanDownload.DataTier
                 ParseScanDataNewFormat(buffer1, "");
                 return;
             }
-            Scans.Clear();
-
             // "PA" stands in for the "SA" prefix that Substring drops.
             var strLine = new StringBuilder("PA");
             var i = buffer1.IndexOf("SA", StringComparison.Ordinal);
@@ -590,8 +588,6 @@ namespace ScanDownload.DataTier
         /// </summary>
         private void ParseScanDataNewFormat(string buffer1, string data)
         {
-            Scans.Clear();
-
             var i = buffer1.IndexOf("00#", StringComparison.Ordinal);
             if (i > -1 && buffer1.Length > 4)
             {
