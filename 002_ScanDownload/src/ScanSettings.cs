@@ -363,12 +363,10 @@ namespace ScanDownload {
                     DtrEnable = true
                 }
             };
-            try
-            {
+            try {
                 _cs.ComPort.ReceivedBytesThreshold = 1;
             }
-            catch
-            {
+            catch {
             }
 
             return _cs.ComPort;
@@ -569,12 +567,11 @@ namespace ScanDownload {
                 ti.FooterVisible = false;
                 try
                 {
-                    // When DefaultFileType is ".txt" the pattern is "*.txt". A null
-                    // DefaultFileType, which is set only for LW and Cytenia, gives "*" and lists
-                    // every file.
-                    var search = "*" + DefaultFileType;
-                    var files = System.IO.Directory.GetFiles(usbPath, search);
-                    foreach(var file in files)
+                    // Each ';'-separated type gives a pattern: ".HUM;.mdr" gives "*.HUM" and
+                    // "*.mdr". A null DefaultFileType, which is set only for LW and Cytenia, gives
+                    // "*" and lists every file.
+                    foreach (var fileType in (DefaultFileType ?? "").Split(';'))
+                    foreach (var file in System.IO.Directory.GetFiles(usbPath, "*" + fileType))
                     {
                         ti.BodyText += file + "\n";
                     }
@@ -794,7 +791,6 @@ namespace ScanDownload {
             BtnTest.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             BtnTest.TabIndex = 2;
             BtnTest.Text = "Test Connection";
-            BtnTest.Visible = false;
             BtnTest.Click += ButTestClick;
             // 
             // BtnFindComport
@@ -1012,7 +1008,7 @@ namespace ScanDownload {
             CbStopBits.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             CbStopBits.TabIndex = 8;
             one.Text = "One";
-            onepointfive.Text = "One Point Five";
+            onepointfive.Text = "OnePointFive";
             two.Text = "Two";
             // 
             // labelX4
