@@ -82,11 +82,12 @@ namespace NetSpell.SpellChecker.Dictionary
         }
 
         /// <summary>
-        /// Levenshtein distance: the number of single-letter inserts, deletes and changes that turn
-        /// a into b.
+        /// The number of single-letter inserts, deletes, changes and swaps of two neighbouring
+        /// letters that turn a into b ("teh" is one swap from "the").
         /// </summary>
         private static int EditDistance(string a, string b)
         {
+            var before = new int[b.Length + 1];
             var previous = new int[b.Length + 1];
             var current = new int[b.Length + 1];
             for (var j = 0; j <= b.Length; j++) previous[j] = j;
@@ -97,8 +98,11 @@ namespace NetSpell.SpellChecker.Dictionary
                 {
                     var change = previous[j - 1] + (a[i - 1] == b[j - 1] ? 0 : 1);
                     current[j] = Math.Min(change, Math.Min(previous[j], current[j - 1]) + 1);
+                    if (i > 1 && j > 1 && a[i - 1] == b[j - 2] && a[i - 2] == b[j - 1])
+                        current[j] = Math.Min(current[j], before[j - 2] + 1);
                 }
-                var swap = previous;
+                var swap = before;
+                before = previous;
                 previous = current;
                 current = swap;
             }
