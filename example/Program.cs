@@ -48,7 +48,8 @@ namespace ScanDownloadHost
 
             try
             {
-                new CreateChartsObj().CreateCharts(scans.Select(s => (object)s.ScanData).ToList());
+                // The report takes 512 values per scan: the scans are resized to that length.
+                new CreateChartsObj().CreateCharts(scans.Select(s => (object)new ScanDataConversion(s.ScannerType, s.ScanData) { DataLength = 512 }.ScanData).ToList());
             }
             catch (Win32Exception ex)
             {

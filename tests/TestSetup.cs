@@ -33,6 +33,8 @@ namespace Tests
             File.WriteAllLines(file, Array.ConvertAll(scans, s => string.Join(",", s)));
             var args = $"\"{Path.Combine(Root, "stubs", "scanner", "scanner.py")}\" {type} \"{file}\" --link {port}";
             if (autoSeconds > 0) args += $" --auto {autoSeconds}";
+            // A link left by a killed stand-in would count as ready before the new one is up.
+            File.Delete(port);
             var p = Process.Start(new ProcessStartInfo("python3", args) { UseShellExecute = false, RedirectStandardInput = true });
             for (var i = 0; i < 50 && !File.Exists(port); i++) Thread.Sleep(100);
             return p;
@@ -40,7 +42,9 @@ namespace Tests
 
         public static void Stop(Process scanner)
         {
-            if (!scanner.HasExited) scanner.Kill();
+            // SIGTERM lets the stand-in remove its port link; a killed one leaves it behind, and a
+            // port search opens every listed link (a dead one stops it with a message box).
+            if (!scanner.HasExited) Process.Start("kill", scanner.Id.ToString()).WaitForExit();
             scanner.WaitForExit();
         }
     }
