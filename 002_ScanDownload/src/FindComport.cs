@@ -60,12 +60,12 @@ namespace ScanDownload
         /// </summary>
         private void ProviderTestPortData(PortEventArgs portData)
         {
-            Invoke((MethodInvoker) delegate
+            Invoke((MethodInvoker)(() =>
             {
                 FoundComport = _provider.TestComPort;
                 lstMessages.Items.Add(portData.Message);
                 DialogResult = DialogResult.OK;
-            });
+            }));
         }
 
         /// <summary>

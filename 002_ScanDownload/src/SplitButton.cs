@@ -7,7 +7,6 @@ namespace ScanDownload
     /// <summary>
     /// A button with a split part at its right edge. A left click on the split part shows the
     /// ContextMenuStrip below the button and raises no Click; a click elsewhere is a normal Click.
-    /// The image shown is the ImageList entry named by the property for the current state.
     /// </summary>
     public class SplitButton : Button
     {
@@ -18,18 +17,6 @@ namespace ScanDownload
         public string FocusedImage { get; set; }
         public string HoverImage { get; set; }
         public string NormalImage { get; set; }
-
-        /// <summary>
-        /// Keys missing from the ImageList (such as the designer's "Focused") leave the image as
-        /// it is.
-        /// </summary>
-        private void ShowImage(string key)
-        {
-            if (ImageList != null && !string.IsNullOrEmpty(key) && ImageList.Images.ContainsKey(key))
-                ImageKey = key;
-        }
-
-        private string RestingImage => Focused ? FocusedImage : NormalImage;
 
         /// <summary>
         /// Set while a press on the split part is under way, so its release raises no Click.
@@ -44,14 +31,11 @@ namespace ScanDownload
                 ContextMenuStrip.Show(this, new Point(0, Height));
                 return;
             }
-            if (e.Button == MouseButtons.Left)
-                ShowImage(ClickedImage);
             base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            ShowImage(ClientRectangle.Contains(e.Location) ? HoverImage : RestingImage);
             base.OnMouseUp(e);
             _splitPressed = false;
         }
@@ -64,36 +48,6 @@ namespace ScanDownload
                 return;
             }
             base.OnClick(e);
-        }
-
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            ShowImage(HoverImage);
-            base.OnMouseEnter(e);
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            ShowImage(RestingImage);
-            base.OnMouseLeave(e);
-        }
-
-        protected override void OnGotFocus(EventArgs e)
-        {
-            ShowImage(FocusedImage);
-            base.OnGotFocus(e);
-        }
-
-        protected override void OnLostFocus(EventArgs e)
-        {
-            ShowImage(NormalImage);
-            base.OnLostFocus(e);
-        }
-
-        protected override void OnEnabledChanged(EventArgs e)
-        {
-            ShowImage(Enabled ? NormalImage : DisabledImage);
-            base.OnEnabledChanged(e);
         }
 
         /// <summary>

@@ -146,14 +146,6 @@ namespace ScanDownload.DataTier
         }
 
         /// <summary>
-        /// The no-worker overload is not supported for this scanner and always throws.
-        /// </summary>
-        public void DownloadData(bool appendData)
-        {
-            throw new Exception(Strings.PermTesterNotSupported);
-        }
-
-        /// <summary>
         /// Full download: drain old input, wait for the button, collect chunks until one contains
         /// 'E' after its first character, then save and parse the raw text. The port is closed on
         /// every path.
