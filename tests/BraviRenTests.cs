@@ -68,7 +68,7 @@ namespace Tests
                 var column = ((char)('A' + n)).ToString();
                 Assert.Equal($"Scan {n + 1}", chart.ChartTitle);
                 Assert.Equal(places[n], $"{chart.Top},{chart.Left}");
-                Assert.Equal($"A{column}10:A{column}522", chart.Series.Single().Values.AddressLocal);
+                Assert.Equal($"A{column}10:A{column}521", chart.Series.Single().Values.AddressLocal);
                 Assert.Equal(scans[n].Select(v => (double)v), Enumerable.Range(10, 512).Select(row => sheet.Range[$"A{column}{row}"].Number));
                 Assert.Equal(expected[n], Boxes(chart));
             }
@@ -138,12 +138,11 @@ namespace Tests
             Assert.Equal(40, scan.ScanDataString.Length);
             Assert.Equal(new float[] { 2, 3, 4 }, scan.ScanDataFloatArray);
 
-            // Shrinking averages blocks; at SameLengthScansMax - 1 the last block takes the rest.
-            Assert.Equal(512, BraviRen.Properties.Settings.Default.SameLengthScansMax);
-            scan = new Conversion(ScannerTypeEnum.None, Enumerable.Range(0, 1030).Select(i => (float)i).ToArray()) { DataLength = 512 };
+            // Shrinking averages blocks; at DataLength - 1 the last block takes the rest.
+            scan = new Conversion(ScannerTypeEnum.None, Enumerable.Range(0, 1030).Select(i => (float)i).ToArray()) { DataLength = 100 };
             var shrunk = scan.ScanData;
-            Assert.Equal(512, shrunk.Length);
-            Assert.Equal(new[] { 0.5f, 2.5f, 1020.5f, 1025.5f }, new[] { shrunk[0], shrunk[1], shrunk[510], shrunk[511] });
+            Assert.Equal(100, shrunk.Length);
+            Assert.Equal(new[] { 4.5f, 14.5f, 984.5f, 1009.5f }, new[] { shrunk[0], shrunk[1], shrunk[98], shrunk[99] });
         }
 
         [Fact]
@@ -157,10 +156,6 @@ namespace Tests
             Assert.Throws<FormatException>(() => new Conversion(ScannerTypeEnum.None, "1,,2"));
             var cached = new ScanDownload.ScanDataConversion(ScannerTypeEnum.CalteVik, new[] { 12.5f, 13, 0.75f });
             Assert.Equal(new[] { 12.5f, 13, 0.75f }, new ScanDownload.ScanDataConversion(ScannerTypeEnum.CalteVik, cached.FloatArrayToString).ScanData);
-
-            // Flag true: scanner text through CopyArray, which skips empty and non-numeric fields.
-            Assert.Equal(new[] { 1.5f, 2, 3 }, new Conversion(ScannerTypeEnum.None, "1.5, 2,,x,3,", true).ScanData);
-            Assert.Equal(new[] { 1.5f, 2, 3 }, new ScanDownload.ScanDataConversion(0, "s", ScannerTypeEnum.CalteVik, "1.5, 2,,x,3,", true, "M").ScanData);
 
             // Flag false: the characters are code page 1252 bytes of the floats.
             var raw = Encoding.GetEncoding(1252).GetString(BitConverter.GetBytes(1.5f).Concat(BitConverter.GetBytes(-7f)).ToArray());

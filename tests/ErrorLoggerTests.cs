@@ -57,6 +57,7 @@ namespace Tests
             var body = mail.Substring(mail.IndexOf("base64", StringComparison.Ordinal) + 6).Split('.')[0];
             Assert.Contains("mailed failure", Encoding.UTF8.GetString(Convert.FromBase64String(body.Trim())));
             Assert.Contains("RCPT TO:<support@localhost>", mail);
+            Assert.Contains("text/plain", mail);
             Assert.DoesNotContain("Exception", File.ReadAllText(_log));
         }
 

@@ -160,15 +160,17 @@ namespace Tests
             var g = G(p, 0);
             Answer(f => f is EditGraph, f =>
             {
-                var eg = (EditGraph)f;
-                eg.GraphMax = 450;
-                eg.GraphMin = 150;
-                eg.GraphHeading = "Edge";
+                ((NumericUpDown)f.Controls.Find("udMax", true)[0]).Value = 450;
+                ((NumericUpDown)f.Controls.Find("udMin", true)[0]).Value = 150;
+                f.Controls.Find("txtHeading", true)[0].Text = "Edge";
                 ((DataGridView)f.Controls.Find("dgvPoints", true)[0]).Rows[5].Cells[0].Value = 999f;
                 ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
             });
             g.btnEditPoints.PerformClick();
             Assert.Equal(new[] { 450.0, 150 }, new[] { g.GraphMax, g.GraphMin });
+            Assert.Same(p.GetScansList[0], g.Data);
+            Raise(g.lblHeading, "OnDoubleClick", EventArgs.Empty);
+            Assert.True(g.txtHeading.Visible);
             F<Button>(p, "btnAccept").PerformClick();
             var s = p.GetScansList[0];
             Assert.Equal(new[] { 450.0, 150 }, new[] { s.HeaderData.Max, s.HeaderData.Min });

@@ -119,9 +119,10 @@ namespace Tests
             CyteniaFolder();
             var m = Download(new CyteniaDataProvider(TestSetup.NewFolder(), "M"));
             Assert.Equal(new[] { new[] { 10, 11.5f, 12 }, new float[] { 40, 50, 60 } }, m.Scans.Select(s => s.ScanData));
+            Assert.Equal(new[] { 0, 1 }, m.Scans.Select(s => s.Index));
 
             var p = Download(new CyteniaDataProvider(TestSetup.NewFolder(), "P"));
-            Assert.Equal(new[] { 30, 31.5f }, Assert.Single(p.Scans).ScanData);
+            Assert.Equal(new[] { new[] { 30, 31.5f }, new float[] { 70, 80 } }, p.Scans.Select(s => s.ScanData));
         }
 
         [Fact]
@@ -174,7 +175,9 @@ namespace Tests
             Assert.Throws<DataException>(() => Parse(new PermTesterDataProvider(dir), "1.5,2.5,E"));
             // A Cytenia file with a single value is too short.
             File.WriteAllText(CyteniaFolder() + "e_m.mdr", "5\r\n0000,00");
-            Assert.Throws<DataException>(() => Download(new CyteniaDataProvider(dir, "M")));
+            var cytenia = new CyteniaDataProvider(dir, "M");
+            Assert.Throws<DataException>(() => Download(cytenia));
+            Assert.DoesNotContain(cytenia.Scans, s => s.ScanData.Length < 2);
         }
 
         private static T F<T>(GraphsPanel p, string name) =>

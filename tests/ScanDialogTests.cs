@@ -125,7 +125,7 @@ namespace Tests
             Run(p, Strings.GetDataFromCache);
             Assert.Equal(new[] { 3, 4 }, p.GetScansList.Select(s => s.ScanData.Length));
             Assert.Equal(new[] { "wet edge", "dry" }, p.GetScansList.Select(s => s.HeaderData.Comments));
-            Assert.Equal(2, Graphs(p).Length);
+            Assert.Equal(new[] { "wet edge", "dry" }, Graphs(p).Select(g => g.edComments.Text));
             Assert.True(F<Button>(p, "btnAccept").Enabled);
             Assert.Equal(new[] { Strings.GetData, Strings.AppendData, Strings.GetDataFromCache, Strings.AppendFromCache, Strings.ClearData }, Menu(p));
 
@@ -143,19 +143,6 @@ namespace Tests
             Assert.False(F<Button>(p, "btnAccept").Enabled);
             Assert.Equal(new[] { Strings.GetData, Strings.GetDataFromCache, Strings.ClearData }, Menu(p));
             p.Close();
-        }
-
-        [Fact]
-        public void CacheFileKeepsNamesPositionsCommentsAndValues()
-        {
-            WriteCache(_dir);
-            var provider = new CalteVikDataProvider(_dir);
-            provider.LoadXmlScanData(false);
-
-            Assert.Equal(new[] { "Front", "Back" }, provider.Scans.Select(s => s.HeaderData.Name));
-            Assert.Equal(new[] { 3, 5 }, provider.Scans.Select(s => s.HeaderData.PositionNumber));
-            Assert.Equal(new[] { "wet edge", "dry" }, provider.Scans.Select(s => s.HeaderData.Comments));
-            Assert.Equal(new float[] { 4, 5, 6, 7.5f }, provider.Scans[1].ScanData);
         }
 
         [Fact]

@@ -158,23 +158,33 @@ namespace Tests
             });
 
             Assert.Equal(Strings.CommunicationSuccess, _boxes.First());
-            Assert.Equal(Strings.CommunicationSuccess + Strings.NoFeedback, _boxes.Last());
+            Assert.Equal(Strings.NoFeedback, _boxes.Last());
         }
 
         [Fact]
         public void FindComportSelectsThePortWhereTheScannerSends()
         {
-            _scanner = TestSetup.StartScanner("CalteVik", Link, Scans(), 1);
-            var settings = new ScanSettings("S", false, ScannerTypeEnum.CalteVik);
+            _scanner = TestSetup.StartScanner("JetMem", Link, Scans(), 1);
+            var calteVikPort = S.CalteVik_PortName;
+            var settings = new ScanSettings("S", false, ScannerTypeEnum.JetMem);
             FindComport find = null;
             ComboBox ports = F<ComboBox>(settings, "CbComport");
+            object selected = null;
+            var green = false;
 
-            Show(settings, () => F<Button>(settings, "BtnFindComport").PerformClick(), f => find = f as FindComport ?? find);
+            Show(settings, () =>
+            {
+                F<Button>(settings, "BtnFindComport").PerformClick();
+                selected = ports.SelectedItem;
+                green = ports.BackColor == Color.SpringGreen;
+                F<Button>(settings, "BtnOK").PerformClick();
+            }, f => find = f as FindComport ?? find);
 
             Assert.Equal(Link, find.FoundComport);
-            Assert.Equal(Link, ports.SelectedItem);
-            Assert.Equal(Color.SpringGreen, ports.BackColor);
-            Assert.Equal(Link, S.CalteVik_PortName);
+            Assert.Equal(Link, selected);
+            Assert.True(green);
+            Assert.Equal(Link, S.JetMem_PortName);
+            Assert.Equal(calteVikPort, S.CalteVik_PortName);
         }
 
         [Fact]

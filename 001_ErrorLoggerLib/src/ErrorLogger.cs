@@ -97,9 +97,8 @@ namespace ErrorLoggerLib
                 }
 
                 myMessage.BodyEncoding = Encoding.UTF8;
-                // The body is sent as HTML, so the line breaks in a log entry are not kept when
-                // the mail is displayed.
-                myMessage.IsBodyHtml = true;
+                // The body is sent as plain text, so the line breaks in a log entry are kept.
+                myMessage.IsBodyHtml = false;
 
 
                 // An empty string means no attachment; LogErrorToFile always passes "".

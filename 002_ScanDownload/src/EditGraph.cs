@@ -8,12 +8,13 @@ namespace ScanDownload
     /// <summary>
     /// Scale dialog of a graph: heading, comments, minimum and maximum of the scale, and the
     /// values of the scan's points. It works on a copy of the scan, so Cancel leaves the caller's
-    /// scan as it was.
+    /// scan as it was; OK writes the edits into the caller's scan.
     /// </summary>
     public partial class EditGraph : Form
     {
         #region Fields
 
+        private readonly ScanDataConversion _scan;
         private readonly ScanDataConversion _data;
         private readonly string _heading;
         private readonly string _comments;
@@ -45,6 +46,7 @@ namespace ScanDownload
 
             // The copy shares the caller's arrays until the points are written back, which
             // assigns new ones.
+            _scan = scan;
             _data = scan.ShallowCopy();
             _data.HeaderData = scan.HeaderData.Clone();
             _heading = heading;
@@ -68,25 +70,22 @@ namespace ScanDownload
 
         public ScanDataConversion Data
         {
-            get { return _data; }
+            get { return _scan; }
         }
 
         public string GraphHeading
         {
             get { return txtHeading.Text; }
-            set { txtHeading.Text = value; }
         }
 
         public double GraphMax
         {
             get { return (double) udMax.Value; }
-            set { udMax.Value = (decimal) value; }
         }
 
         public double GraphMin
         {
             get { return (double) udMin.Value; }
-            set { udMin.Value = (decimal) value; }
         }
 
         public bool DirtyFlag { get; private set; }
@@ -106,12 +105,12 @@ namespace ScanDownload
         }
 
         /// <summary>
-        /// Writes comments and points into Data. The points are written only when one of them
-        /// changed.
+        /// Writes comments and points into the caller's scan. The points are written only when one
+        /// of them changed.
         /// </summary>
         private void BtnOkClick(object sender, EventArgs e)
         {
-            _data.HeaderData.Comments = txtComments.Text;
+            _scan.HeaderData.Comments = txtComments.Text;
             var points = new float[dgvPoints.Rows.Count];
             bool pointsChanged = false;
             for (int i = 0; i < points.Length; i++)
@@ -119,7 +118,7 @@ namespace ScanDownload
                 points[i] = Convert.ToSingle(dgvPoints.Rows[i].Cells[0].Value);
                 pointsChanged = pointsChanged || points[i] != _points[i];
             }
-            if (pointsChanged) _data.ScanData = points;
+            if (pointsChanged) _scan.ScanData = points;
             DirtyFlag = pointsChanged || ScaleChanged || GraphHeading != _heading || txtComments.Text != _comments;
         }
 

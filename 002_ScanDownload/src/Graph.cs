@@ -905,9 +905,9 @@ namespace ScanDownload
 
         private void LblHeadingDoubleClick(object sender, EventArgs e)
         {
-            // Inline heading editing runs only when IsEditable is false. The text box is laid over
+            // Inline heading editing runs only when IsEditable is true. The text box is laid over
             // the label, and ScaleChanged is set even if the heading ends up unchanged.
-            if (IsEditable) return;
+            if (!IsEditable) return;
             txtHeading.Visible = true;
             txtHeading.Width = lblHeading.Width;
             txtHeading.Top = lblHeading.Top;

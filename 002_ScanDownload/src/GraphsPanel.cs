@@ -466,6 +466,7 @@ namespace ScanDownload
                             g.IsEditable = true;
                             g.edComments.Enabled = true;
                             g.edComments.ReadOnly = false;
+                            g.edComments.Text = s.HeaderData.Comments;
                             g.btnSpell.Enabled = true;
                         }
                     }

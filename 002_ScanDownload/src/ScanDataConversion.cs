@@ -394,9 +394,9 @@ namespace ScanDownload
                         float[] sameArray2 = new float[DataLength];
 
                         int curCount = 0;
-                        // Once curCount reaches the settings limit minus one, that block takes all
-                        // the remaining values so the tail is not dropped.
-                        int maxCount = Settings.Default.SameLengthScansMax - 1;
+                        // Once curCount reaches DataLength minus one, that block takes all the
+                        // remaining values so the tail is not dropped.
+                        int maxCount = DataLength - 1;
 
 
 

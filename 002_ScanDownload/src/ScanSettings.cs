@@ -183,7 +183,7 @@ namespace ScanDownload {
         }
 
         private void ButTestClick(object sender, EventArgs e) {
-            // The result starts as the success text. NoFeedback is appended when the port answers
+            // The result starts as the success text. NoFeedback replaces it when the port answers
             // nothing, and its "\n" escapes are turned into real line breaks.
             var result = Properties.Strings.CommunicationSuccess;
 
@@ -215,7 +215,7 @@ namespace ScanDownload {
                 Sdp.SerialData += SerialPortData;
 
                 if (!Sdp.TestDataPort())
-                    result += Properties.Strings.NoFeedback.Replace(@"\n", "\n");
+                    result = Properties.Strings.NoFeedback.Replace(@"\n", "\n");
             }
             catch (Exception ex) {
                 Cursor = Cursors.Default;
@@ -460,10 +460,8 @@ namespace ScanDownload {
             // listed when the dialog opened.
             GetAvailableComports();
             if (!string.IsNullOrEmpty(fc.FoundComport)) {
-                // The found port is stored under CalteVik_PortName whatever scanner is selected.
                 // The green background marks it as found.
-                Properties.Settings.Default.CalteVik_PortName = fc.FoundComport;
-                CbComport.SelectedItem = Properties.Settings.Default.CalteVik_PortName;
+                CbComport.SelectedItem = fc.FoundComport;
                 CbComport.BackColor = Color.SpringGreen;
             }
         }
@@ -571,9 +569,11 @@ namespace ScanDownload {
                     // "*.mdr". A null DefaultFileType, which is set only for LW and Cytenia, gives
                     // "*" and lists every file.
                     foreach (var fileType in (DefaultFileType ?? "").Split(';'))
-                    foreach (var file in System.IO.Directory.GetFiles(usbPath, "*" + fileType))
                     {
-                        ti.BodyText += file + "\n";
+                        foreach (var file in System.IO.Directory.GetFiles(usbPath, "*" + fileType))
+                        {
+                            ti.BodyText += file + "\n";
+                        }
                     }
                 }
                 catch (Exception ex)

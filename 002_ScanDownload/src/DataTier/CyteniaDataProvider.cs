@@ -308,6 +308,10 @@ namespace ScanDownload.DataTier {
             lastPos = scanData.LastIndexOf('\n');
             scanData = scanData.Substring(0, lastPos - 1);
             List<string> points = Regex.Split(scanData, "\r\n").ToList();
+            // Fewer than two lines is reported as no scan found.
+            if (points.Count < 2) {
+                throw new DataException("\nInvalid Data or No Scans Found");
+            }
             try {
                 if (scanData.Length > 0) {
                     // Every file-read scan is tagged ScanType "M", whatever the scan type, and
@@ -317,15 +321,12 @@ namespace ScanDownload.DataTier {
                                          Name = string.Format("scan{0}", Scans.Count),
                                          UnitType = Units
                                      },
-                        ScanType = "M"
+                        ScanType = "M",
+                        Index = Scans.Count
                     };
                     Scans.Add(newScan);
                 }
             } catch {
-                throw new DataException("\nInvalid Data or No Scans Found");
-            }
-            // Fewer than two lines is reported as no scan found.
-            if (points.Count < 2) {
                 throw new DataException("\nInvalid Data or No Scans Found");
             }
         }

@@ -358,9 +358,9 @@ namespace ScanDownload.DataTier
         /// <param name="infoData"></param>
         public void PersistScanData(InfoData infoData)
         {
-            // With zero or one scan it returns before writing anything, and the previous XML file
+            // With no scan it returns before writing anything, and the previous XML file
             // stays on disk.
-            if (Scans.Count <= 1) return;
+            if (Scans.Count < 1) return;
             List<Data> scanDataXml = new List<Data>();
             int i = 0;
 

@@ -350,6 +350,8 @@ namespace ScanDownload.DataTier
             // Throws ArgumentException when the file has fewer than 17 lines, and this happens
             // outside the try block below.
             strLine.RemoveRange(0, 17);
+            if (strLine.Count < 2)
+                throw new Exceptions.DataException("\nInvalid Data or No Scans Found");
 
             try
                 {
@@ -358,7 +360,8 @@ namespace ScanDownload.DataTier
                     var scan = new ScanDataConversion(ScannerType, strLine.ToArray())
                                {
                                    HeaderData = {Name = string.Format("scan{0}", Scans.Count), UnitType = Units},
-                                   ScanType = "M"
+                                   ScanType = "M",
+                                   Index = Scans.Count
                                };
                     Scans.Add(scan);
             }
@@ -366,11 +369,6 @@ namespace ScanDownload.DataTier
             {
                 throw new Exceptions.DataException("\nInvalid Data or No Scans Found");
             }
-
-            // This check runs after the scan has already been added, so a file with one data line
-            // leaves a scan in the list and still throws.
-            if (strLine.Count < 2)
-                throw new Exceptions.DataException("\nInvalid Data or No Scans Found");
         }
         /// <summary>
         /// Maps a byte to the character with the same code in ISO-8859-1, for example 0xE9 becomes

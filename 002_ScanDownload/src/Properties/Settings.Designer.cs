@@ -684,7 +684,7 @@ namespace ScanDownload.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(".PERM")]
+        [global::System.Configuration.DefaultSettingValueAttribute(".PERM;.mdr")]
         public string Cytenia_PermFileType {
             get {
                 return ((string)(this["Cytenia_PermFileType"]));

@@ -71,9 +71,7 @@ namespace BraviRen.Charts
 
                 var serie = ((IChart)chartShape).Series[0];
                 string headerAddress;
-                // The series covers rows 10 to 522, one row past the 512 values written, so the
-                // last point refers to an empty cell.
-                headerAddress = worksheet.Range[10, indexAndInsertInRow].AddressLocal + ":" + worksheet.Range[522, indexAndInsertInRow].AddressLocal;
+                headerAddress = worksheet.Range[10, indexAndInsertInRow].AddressLocal + ":" + worksheet.Range[521, indexAndInsertInRow].AddressLocal;
                 serie.Values = worksheet.Range[headerAddress];
                 // Charts go two per row. Odd scans sit at the left margin; even scans move one
                 // chart width right, and the row offset then advances by one chart height so the

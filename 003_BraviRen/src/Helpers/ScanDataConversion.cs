@@ -388,13 +388,13 @@ namespace BraviRen.Helpers
                     {                                         //Scans to be quickly averaged as completed wrt. to large amounts of data.
                         var raw = BinArrayToFloat();                             //In Unidirectional, we can -see- what the data should look like as we have real time
                         // Shrinking averages blocks of divisorValue raw values, e.g. 10 values to
-                        // 3 gives blocks of 3. When the counter reaches SameLengthScansMax - 1,
-                        // that block takes every remaining value.
+                        // 3 gives blocks of 3. When the counter reaches DataLength - 1, that
+                        // block takes every remaining value.
                         var divisorValue = raw.Length / DataLength;           //data.  
 
                         var newScan = new float[DataLength];          //There is a -missing- element in our averaging - we do not consider the 
                         var newScanCounter = 0;                       //In between elements - which should be taken into consideration.
-                        var divMax = Settings.Default.SameLengthScansMax - 1;  //also there are issues with the last gap 
+                        var divMax = DataLength - 1;  //also there are issues with the last gap 
                         for (var i = 0; i < raw.Length; )
                         {
                             float temp = 0;
