@@ -44,8 +44,8 @@ namespace ScanDownload
             btnOk.Text = Strings.Accept;
             btnCancel.Text = Strings.Cancel;
 
-            // The copy shares the caller's arrays until the points are written back, which
-            // assigns new ones.
+            // The copy shares the caller's arrays and carries the range changes to
+            // UpdateGraphShiftValues while the dialog is open.
             _scan = scan;
             _data = scan.ShallowCopy();
             _data.HeaderData = scan.HeaderData.Clone();
