@@ -61,7 +61,7 @@ namespace ErrorLoggerLib
                 // The first recipient is passed to the constructor without the blank check the
                 // later entries get, so an empty or malformed SendErrorTO makes the whole send
                 // fail.
-                MailMessage myMessage = new MailMessage(new MailAddress(from), new MailAddress(sMailTo[0]));
+                using MailMessage myMessage = new MailMessage(new MailAddress(from), new MailAddress(sMailTo[0]));
                 for (int index = 1; index < sMailTo.GetLength(0); index++)
                 {
                     string to = sMailTo[index];
@@ -111,7 +111,7 @@ namespace ErrorLoggerLib
 
                 // The SMTP server is authenticated with the credentials of the account running the
                 // process.
-                SmtpClient client = new SmtpClient(smtpServer)
+                using SmtpClient client = new SmtpClient(smtpServer)
                 {
                     Credentials = CredentialCache.DefaultNetworkCredentials
                 };
@@ -187,6 +187,8 @@ namespace ErrorLoggerLib
                 sw = File.AppendText(_fileName);
                 sw.WriteLine(sb.ToString());
                 sw.WriteLine("");
+                // Closed before the message box, so other writers are not locked out while it shows.
+                sw.Close();
                 if (_displayError)
                     MessageBox.Show(sb.ToString());
             }
