@@ -133,8 +133,10 @@ namespace Tests
         [Fact]
         public void SameLengthStretchesAndShrinksToDataLength()
         {
+            // Stretching fills every slot and keeps every value.
             var scan = new Conversion(ScannerTypeEnum.None, new float[] { 2, 3, 4 }) { DataLength = 10 };
-            Assert.Equal(new float[] { 2, 3, 3, 3, 3, 4, 4, 4, 4, 0 }, scan.ScanData);
+            Assert.Equal(new float[] { 2, 3, 3, 3, 3, 4, 4, 4, 4, 4 }, scan.ScanData);
+            Assert.Equal(new float[] { 1, 2, 3, 4, 5, 5 }, new Conversion(ScannerTypeEnum.None, new float[] { 1, 2, 3, 4, 5 }) { DataLength = 6 }.ScanData);
             Assert.Equal(40, scan.ScanDataString.Length);
             Assert.Equal(new float[] { 2, 3, 4 }, scan.ScanDataFloatArray);
 
@@ -149,17 +151,30 @@ namespace Tests
         public void TextAndBytesConvertToFloats()
         {
             // Comma text: each field through Convert.ToSingle, so an empty field throws; the
-            // FloatArrayToString text (the cache file's form) reads back the same floats.
-            var scan = new Conversion(ScannerTypeEnum.None, "12.5,13,0.75");
-            Assert.Equal(new[] { 12.5f, 13, 0.75f }, scan.ScanData);
-            Assert.Equal("12.5,13,0.75", scan.FloatArrayToString);
-            Assert.Throws<FormatException>(() => new Conversion(ScannerTypeEnum.None, "1,,2"));
+            // FloatArrayToString text (the cache file's form) reads back the same floats. '.' is
+            // the decimal point in a culture that writes ','.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var text = new Conversion(ScannerTypeEnum.None, "12.5,13,0.75");
+                Assert.Equal(new[] { 12.5f, 13, 0.75f }, text.ScanData);
+                Assert.Equal("12.5,13,0.75", text.FloatArrayToString);
+                Assert.Throws<FormatException>(() => new Conversion(ScannerTypeEnum.None, "1,,2"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             var cached = new ScanDownload.ScanDataConversion(ScannerTypeEnum.CalteVik, new[] { 12.5f, 13, 0.75f });
             Assert.Equal(new[] { 12.5f, 13, 0.75f }, new ScanDownload.ScanDataConversion(ScannerTypeEnum.CalteVik, cached.FloatArrayToString).ScanData);
+            // A copy is edited apart from its source.
+            cached.Clone().UpdateScanDataElement(0, 99);
+            Assert.Equal(12.5f, cached.ScanDataFloatArray[0]);
 
             // Flag false: the characters are code page 1252 bytes of the floats.
             var raw = Encoding.GetEncoding(1252).GetString(BitConverter.GetBytes(1.5f).Concat(BitConverter.GetBytes(-7f)).ToArray());
-            scan = new Conversion(ScannerTypeEnum.None, raw, false);
+            var scan = new Conversion(ScannerTypeEnum.None, raw, false);
             Assert.Equal(new[] { 1.5f, -7 }, scan.ScanData);
             Assert.Equal(raw, scan.RawToString);
             Assert.Equal(raw, scan.ScanDataString);

@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using ScanDownload.Enums;
@@ -358,10 +359,11 @@ namespace BraviRen.Helpers
                 {
                     if (currentRows < DataLength)                         //Length correct - create data values based wrt the interconnect. Can
                     {                                         // use data from last scan or Easy Lite as a guide.
-                        // Stretching repeats each source value about multip + 1 times, e.g. 3
-                        // values to 10 gives multip 3. Integer division means short inputs may
-                        // leave trailing zeros. An empty source divides by zero, which the catch
-                        // turns into the unscaled data.
+                        // Stretching keeps the first value at index 0 and shares the other
+                        // DataLength - 1 slots evenly among the remaining values, each filling up
+                        // to index i * (DataLength - 1) / (currentRows - 1), e.g. 3 values to 10
+                        // give {a,b,b,b,b,c,c,c,c,c}. An empty source divides by zero, which the
+                        // catch turns into the unscaled data.
                         var multip = DataLength / currentRows;
                         var q = 1;
                         var z = 1;
@@ -374,7 +376,7 @@ namespace BraviRen.Helpers
                             {
                                 z++;              //counter for smaller dataset 
                                 var ltemp = q;
-                                for (var j = ltemp; j <= ltemp + multip; j++)
+                                for (var j = ltemp; j <= i * (DataLength - 1) / (currentRows - 1); j++)
                                 {
                                     if (j == DataLength)       //We need to be within bounds.
                                         break;
@@ -458,9 +460,8 @@ namespace BraviRen.Helpers
                 {
                     foreach (var t in BinArrayToFloat())
                     {
-                        // Values use the current culture's number format, which may itself contain
-                        // commas.
-                        sb.Append(t);
+                        // '.' is the decimal point whatever the culture, as CopyArray reads it.
+                        sb.Append(t.ToString(CultureInfo.InvariantCulture));
                         sb.Append(",");
                     }
                 }
@@ -483,9 +484,9 @@ namespace BraviRen.Helpers
             var flArr = new float[data.Length];
             for (var i = 0; i < flArr.Length; i++)
             {
-                // Convert.ToSingle parses with the current culture and throws on text that is not
-                // a number. A null entry gives 0.
-                flArr[i] = Convert.ToSingle(data[i]);
+                // '.' is the decimal point whatever the culture. Convert.ToSingle throws on text
+                // that is not a number; a null entry gives 0.
+                flArr[i] = Convert.ToSingle(data[i], CultureInfo.InvariantCulture);
             }
             return flArr;
         }
