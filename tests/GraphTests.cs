@@ -123,6 +123,10 @@ namespace Tests
             var c = g.chrtData;
             var menu = F<ContextMenuStrip>(g, "contextMenuStrip1");
             Mouse(c, "OnMouseDown", MouseButtons.Right, Px(c, 10));
+            var before = g.Data.ScanData[10];
+            Mouse(c, "OnMouseMove", MouseButtons.None, new Point(5, Y(c, 250))); // the menu is open: no drag
+            Assert.Equal(before, g.Data.ScanData[10]);
+            Assert.False(g.DirtyFlag);
             Answer(f => f is PointEditor, f => { ((PointEditor)f).PointValue = "123"; f.DialogResult = DialogResult.OK; });
             Raise(menu, "OnItemClicked", new ToolStripItemClickedEventArgs(F<ToolStripItem>(g, "editPointToolStripMenuItem")));
             Assert.Equal(123, g.Data.ScanData[10]);
@@ -250,6 +254,15 @@ namespace Tests
             Assert.Equal(new[] { 450.0, 150 }, new[] { g0.GraphMax, g0.GraphMin });
             Assert.Equal(450, p.GetScansList[0].HeaderData.Max);
             Assert.Equal(300, shift.Value);
+            F<MaskedTextBox>(p, "txtShiftHigh").Text = "9000";
+            F<MaskedTextBox>(p, "txtShiftLow").Text = "8000";
+            Raise(F<MaskedTextBox>(p, "txtShiftLow"), "OnLeave", EventArgs.Empty); // a midpoint past the track bar's end
+            Assert.Equal(new[] { 9000.0, 8000 }, new[] { g0.GraphMax, g0.GraphMin });
+            Assert.Equal(shift.Maximum, shift.Value);
+
+            p.lgScanList.ClearSelection();
+            Raise(g1.edComments, "OnEnter", EventArgs.Empty); // entering a graph makes it the current one
+            Assert.Equal(1, p.CurrentGraphIndex);
 
             var ud = F<NumericUpDown>(g1, "udHigh");
             ud.Maximum = 10000;
@@ -258,6 +271,17 @@ namespace Tests
             Assert.Equal(600, g1.GraphMax);
             Assert.Equal(600, p.GetScansList[1].HeaderData.Max);
             Assert.Equal(1, p.CurrentGraphIndex);
+        }
+
+        [Fact]
+        public void SameLengthScansStretchToTheSavedLength()
+        {
+            Settings.Default.SameLengthScansMax = 512;
+            var p = Panel();
+            var last = p.GetScansList.Select(s => s.ScanData.Last()).ToList();
+            F<CheckBox>(p, "ChkSameLengthScans").Checked = true;
+            Assert.All(p.GetScansList, s => Assert.Equal(512, s.ScanData.Length));
+            Assert.Equal(last, p.GetScansList.Select(s => s.ScanData.Last()));
         }
 
         [Fact]

@@ -71,7 +71,13 @@ namespace Tests
             var sent = Scans(2, 120);
             Scanner("CalteVik", Port, sent);
             Set("CalteVik_PortName", Port);
-            AssertScans(sent, "M", Download(new CalteVikDataProvider(TestSetup.NewFolder())));
+            var p = Download(new CalteVikDataProvider(TestSetup.NewFolder()));
+            AssertScans(sent, "M", p);
+
+            // A 'P' inside the data leaves a segment too short for a header, which is skipped.
+            var text = string.Concat(sent.Select((s, n) => $"P0{n + 1}M{s.Length:D11}" + string.Join(",", s) + ",")).Replace("49.75,", "49.75,P1,");
+            Parse(p, text);
+            Assert.Equal(sent.Select(s => s.Length), p.Scans.Select(s => s.ScanData.Length));
         }
 
         [Fact]
@@ -80,7 +86,12 @@ namespace Tests
             var sent = Scans(2, 40, 7);
             Scanner("PressTuner", Port, sent, 2);
             Set("PressTuner_PortName", Port);
-            AssertScans(sent, "M", Download(new PressTunerDataProvider(TestSetup.NewFolder())));
+            var p = Download(new PressTunerDataProvider(TestSetup.NewFolder()));
+            AssertScans(sent, "M", p);
+
+            // Text before the start marker "SA", and the end marker "PM" with what follows cut.
+            Parse(p, "\r\nSA1300B1000G0000.0010003000000000100020003.0020003000000000400050006PM12E");
+            Assert.Equal(new[] { new float[] { 1, 2, 3 }, new float[] { 4, 5, 6 } }, p.Scans.Select(s => s.ScanData));
         }
 
         [Fact]
@@ -116,7 +127,9 @@ namespace Tests
         [Fact]
         public void CyteniaReadsTheFilesOfItsScanType()
         {
-            CyteniaFolder();
+            var dir = CyteniaFolder();
+            // A line that is not numbers after the trigger line is skipped.
+            File.WriteAllText(dir + "a.HUM", File.ReadAllText(dir + "a.HUM").Replace("Trigger\r\n", "Trigger\r\nkPa;C;-\r\n"));
             var m = Download(new CyteniaDataProvider(TestSetup.NewFolder(), "M"));
             Assert.Equal(new[] { new[] { 10, 11.5f, 12 }, new float[] { 40, 50, 60 } }, m.Scans.Select(s => s.ScanData));
             Assert.Equal(new[] { 0, 1 }, m.Scans.Select(s => s.Index));
@@ -133,7 +146,7 @@ namespace Tests
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), dir + f);
             File.WriteAllText(dir + "lwconverter.ini", "[Converter]\nExportPath=" + dir + "export\n");
             File.WriteAllText(dir + "scan01.csv", "60,61.5,63");
-            File.WriteAllText(dir + "scan02.csv", "1\n2\n3\n4");
+            File.WriteAllText(dir + "scan02 b.csv", "1\n2\n3\n4");
             Set("LWPressTuner_FilePath", dir);
             Set("LWPressTunerConverterProgramPath", Settings.Default.LWPressTunerConverterProgramPath);
 
@@ -151,6 +164,20 @@ namespace Tests
             Assert.True(new CalteVikDataProvider("").TestDataPort());
             Set("CalteVik_PortName", Silent);
             Assert.False(new CalteVikDataProvider("").TestDataPort());
+        }
+
+        [Fact]
+        public void ProbePortsCloseAndTheScannerPortStays()
+        {
+            Scanner("CalteVik", Port, Scans(2, 100));
+            Set("CalteVik_PortName", Silent);
+            var p = new CalteVikDataProvider("");
+            var probe = new ComportSettings { ComPort = { PortName = Port } };
+            probe.ComPort.Open();
+            p.OpenedPorts = new List<ComportSettings> { probe };
+            p.CloseComports();
+            Assert.False(probe.ComPort.IsOpen);
+            Assert.Equal(Silent, p.Port.PortName);
         }
 
         private static void Parse(object provider, string text)

@@ -529,7 +529,7 @@ namespace ScanDownload
         private void EditPoints()
         {
             if (!IsEditable || !btnEditPoints.Enabled) return;
-            var eg = new EditGraph(lblHeading.Text, _sdc);
+            using var eg = new EditGraph(lblHeading.Text, _sdc);
             // Shift updates from the dialog are forwarded to this control's subscribers while the
             // dialog is open.
             eg.UpdateGraphShiftValues += EgUpdateGraphShiftValues;
@@ -758,6 +758,8 @@ namespace ScanDownload
                 if (e.Button == MouseButtons.Right)
                 {
                     _editDataPoint = _selectedDataPoint;
+                    // The menu takes the mouse-up, so no drag is left running after it.
+                    _selectedDataPoint = null;
                     contextMenuStrip1.Show(chrtData, e.Location);
                 }
                 else
@@ -845,7 +847,7 @@ namespace ScanDownload
 
         private void EditPoint()
         {
-            var tempForm = new PointEditor {PointValue = ((int) _editDataPoint.YValues[0]).ToString(CultureInfo.InvariantCulture)};    
+            using var tempForm = new PointEditor {PointValue = ((int) _editDataPoint.YValues[0]).ToString(CultureInfo.InvariantCulture)};    
             if (tempForm.ShowDialog() == DialogResult.OK)
             {
                 try

@@ -211,7 +211,7 @@ namespace ScanDownload
                 SplitButtonDropDown.Items.Add(tsi);
             }
 
-            if (_stdp.Scans.Count > 0 && !_stdp.Scans[0].HeaderData.Name.Equals(Default)) {
+            if (fi.Exists && _stdp.Scans.Count > 0 && !_stdp.Scans[0].HeaderData.Name.Equals(Default)) {
                 tsi = new ToolStripMenuItem { Image = Resources.AppendFromCache, Text = Strings.AppendFromCache };
                 SplitButtonDropDown.Items.Add(tsi);
             }
@@ -1150,11 +1150,13 @@ namespace ScanDownload
 
         /// <summary>
         /// Also wired to GraphPanel.Click, which passes plain EventArgs. The cast then yields null
-        /// and the method returns without changing the selection.
+        /// and the method returns without changing the selection. The entered graph becomes the
+        /// current one even when its row is already selected or no row is.
         /// </summary>
         private void Graph1Enter(object sender, EventArgs e) {
             var evt = e as ScanEventArgs;
             if (evt == null) { return; }
+            CurrentGraphIndex = evt.ScanData.Index;
             if (lgScanList.SelectedRows.Count > 0) {
                 lgScanList.Rows[0].Selected = true;
             }
@@ -1168,7 +1170,6 @@ namespace ScanDownload
             }
             lgScanList.Rows[evt.ScanData.Index].Selected = true;
             lgScanList.FirstDisplayedScrollingRowIndex = lgScanList.SelectedRows[ColScanLabel].Index;
-            CurrentGraphIndex = evt.ScanData.Index;
         }
       
         /// <summary>
@@ -1709,9 +1710,8 @@ namespace ScanDownload
                 tbShiftScale.Minimum = (int)graphLow;
             }
             // Centres the shift trackbar on the new range. For example, min 100 and max 500 give
-            // 300. The midpoint must lie within the designer range -2000..2000, or setting Value
-            // throws.
-            tbShiftScale.Value = (int)(g.GraphMin + (g.GraphMax - g.GraphMin)/2) ;
+            // 300. A midpoint outside the designer range -2000..2000 puts the thumb at that end.
+            tbShiftScale.Value = Math.Max(tbShiftScale.Minimum, Math.Min(tbShiftScale.Maximum, (int)(g.GraphMin + (g.GraphMax - g.GraphMin)/2)));
         }
 
         private void SplitButtonDropDownOpening(object sender, CancelEventArgs e) {

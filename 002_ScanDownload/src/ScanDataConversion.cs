@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using ScanDownload.Enums;
@@ -42,8 +43,7 @@ namespace ScanDownload
         }
 
         /// <summary>
-        /// Deep copy of the bytes and header, but the float array reference is shared with the
-        /// source. ScannerType, DataLength and ScanType are not copied.
+        /// Deep copy of the bytes, the float array, the header and the scan's type and length.
         /// </summary>
         public ScanDataConversion Clone()
         {
@@ -57,8 +57,11 @@ namespace ScanDownload
                 }
             }
             // Assigned after the byte copy because setting ScanDataByteArray already rebuilt the
-            // float array. This line replaces it with the source's array.
-            scanDataCopy.ScanDataFloatArray = this.ScanDataFloatArray;
+            // float array. This line replaces it with a copy of the source's array.
+            scanDataCopy.ScanDataFloatArray = (float[])this.ScanDataFloatArray?.Clone();
+            scanDataCopy.ScannerType = ScannerType;
+            scanDataCopy.DataLength = DataLength;
+            scanDataCopy.ScanType = ScanType;
             scanDataCopy.Index = this.Index;
             scanDataCopy.RawData = RawData;
             scanDataCopy.Seconds = Seconds;
@@ -372,10 +375,11 @@ namespace ScanDownload
                             {
                                 orgCount++;
                                 int c = count;
-                                // Each source value is written interpolate+1 times until
-                                // DataLength is reached. With 3 values, DataLength 7 and
-                                // interpolate 2, the result is {a,b,b,b,c,c,c}.
-                                for (int j = c; j <= c + interpolate; j++)
+                                // The values after the first share the DataLength - 1 slots
+                                // evenly, each filling up to index i * (DataLength - 1) /
+                                // (length - 1). With 3 values and DataLength 7 the result is
+                                // {a,b,b,b,c,c,c}; with DataLength 8 it is {a,b,b,b,c,c,c,c}.
+                                for (int j = c; j <= i * (DataLength - 1) / (length - 1); j++)
                                 {
                                     if (j == DataLength) break;
                                     sameArray[count] = scandata[orgCount - 1];
@@ -473,7 +477,7 @@ namespace ScanDownload
                 {
                     foreach (float f in BinArrayToFloat())
                     {
-                        str.Append(f);
+                        str.Append(f.ToString(CultureInfo.InvariantCulture));
                         str.Append(",");
                     }
                 }

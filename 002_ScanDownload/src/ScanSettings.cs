@@ -454,7 +454,7 @@ namespace ScanDownload {
             {
                 stype = ScannerTypeEnum.CalteVik;
             }
-            var fc = new FindComport(stype);
+            using var fc = new FindComport(stype);
             fc.ShowDialog();
             // The list is refreshed first because the search may have found a port that was not
             // listed when the dialog opened.

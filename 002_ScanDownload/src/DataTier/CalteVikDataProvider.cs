@@ -197,44 +197,49 @@ namespace ScanDownload.DataTier
             worker.ReportProgress(0, args);
             _cs.ScanMarker = "P";
             _cs.ScannerType = ScannerTypeEnum.CalteVik;
-            OpenSerialPort();
-            // Give A Little Time For Device To Open
-            Thread.Sleep(500);
-            worker.ReportProgress(0, args);
-
-            // Now Send A "D" Message To Scanner
-            string strSend = string.Format("D{0}", '\0');
-            // Written through Port.Encoding (the system ANSI code page), not ASCII as in the other
-            // methods.
-            Port.Write(strSend);
-            string strRcv;
-            int i = 1;
-            // Allow A Little Time To Start Reading...Processor May Be Busy
-            Thread.Sleep(1000);
-            args.ProcessNumber = 2;
-            args.Message = Strings.StartReading;
-            worker.ReportProgress(0, args);
-            // This Next Loop Gives Us A Data And Retry Capability
-            do
+            try
             {
-                Thread.Sleep(1000);
-                strRcv = Port.ReadExisting();
-                args.ProcessNumber = 3;
-                args.Message = string.Format(Strings.ReceivedBytes, strRcv.Length, i);
-                args.ScanData.RawData = strRcv;
+                OpenSerialPort();
+                // Give A Little Time For Device To Open
+                Thread.Sleep(500);
                 worker.ReportProgress(0, args);
-                // More than 2 characters counts as a live link. A shorter reply is treated as
-                // noise and polling continues.
-                if (strRcv.Length > 2)
+
+                // Now Send A "D" Message To Scanner
+                string strSend = string.Format("D{0}", '\0');
+                // Written through Port.Encoding (the system ANSI code page), not ASCII as in the other
+                // methods.
+                Port.Write(strSend);
+                string strRcv;
+                int i = 1;
+                // Allow A Little Time To Start Reading...Processor May Be Busy
+                Thread.Sleep(1000);
+                args.ProcessNumber = 2;
+                args.Message = Strings.StartReading;
+                worker.ReportProgress(0, args);
+                // This Next Loop Gives Us A Data And Retry Capability
+                do
                 {
-                    retVal = true;
-                    break;
-                }
-                i++;
-            } while (strRcv.Length > 0 && i < 25);
-            // Exceptions are not caught here, so a write or read failure skips this close and
-            // leaves the port open.
-            CloseSerialPort();
+                    Thread.Sleep(1000);
+                    strRcv = Port.ReadExisting();
+                    args.ProcessNumber = 3;
+                    args.Message = string.Format(Strings.ReceivedBytes, strRcv.Length, i);
+                    args.ScanData.RawData = strRcv;
+                    worker.ReportProgress(0, args);
+                    // More than 2 characters counts as a live link. A shorter reply is treated as
+                    // noise and polling continues.
+                    if (strRcv.Length > 2)
+                    {
+                        retVal = true;
+                        break;
+                    }
+                    i++;
+                } while (strRcv.Length > 0 && i < 25);
+            }
+            finally
+            {
+                // The port is closed even when a write or read fails.
+                CloseSerialPort();
+            }
             return retVal;
         }
 
@@ -539,8 +544,10 @@ namespace ScanDownload.DataTier
             // Segment 0 is whatever came before the first 'P' and is skipped.
             for (int j = 1; j < allScans.Length; j++)
             {
-                // The third character of a segment gives its block type. A segment shorter than 3
-                // characters throws here.
+                // A segment too short for the 14 header characters comes from a 'P' inside scan
+                // data and is skipped.
+                if (allScans[j].Length < 14) continue;
+                // The third character of a segment gives its block type.
                 string type = allScans[j].Substring(2, 1);
                 // Types D through K are consecutive parts of one FFT scan. D starts the buffer and
                 // K ends the scan.

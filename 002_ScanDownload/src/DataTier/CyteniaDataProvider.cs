@@ -192,8 +192,9 @@ namespace ScanDownload.DataTier {
         }
 
         /// <summary>
-        /// Same layout as the perm file, with temperature as the second field; scan type "T"
-        /// returns temperature, otherwise pressure.
+        /// Same layout as the perm file, with temperature as the second field, and lines that fail
+        /// to parse are skipped the same way; scan type "T" returns temperature, otherwise
+        /// pressure.
         /// </summary>
         private StringBuilder ParseHumScanData(StringBuilder scanBuffer) {
             List<string> scanPoints = Regex.Split(scanBuffer.ToString(), "\r\n").ToList();
@@ -201,14 +202,16 @@ namespace ScanDownload.DataTier {
             ScanData scan = new ScanData();
             foreach (var point in scanPoints) {
                 if (read && point.Trim().Length > 0) {
-                    string[] fields = point.Split(new [] { ';' });
-                    scan.Press.Add(Convert.ToSingle(fields[0]));
-                    if (fields.Length > 1) {
-                        scan.Temperature.Add(Convert.ToSingle(fields[1]));
-                    }
-                    if (fields.Length > 2) {
-                        scan.Trigger.Add(Convert.ToSingle(fields[2]));
-                    }
+                    try {
+                        string[] fields = point.Split(new [] { ';' });
+                        scan.Press.Add(Convert.ToSingle(fields[0]));
+                        if (fields.Length > 1) {
+                            scan.Temperature.Add(Convert.ToSingle(fields[1]));
+                        }
+                        if (fields.Length > 2) {
+                            scan.Trigger.Add(Convert.ToSingle(fields[2]));
+                        }
+                    }catch (FormatException) {}
                 }
                 if (point.IndexOf(Settings.Default.Cytenia_HumTriggerText, StringComparison.Ordinal) > -1) {
                     read = true;

@@ -40,11 +40,11 @@ namespace ScanDownload.DataTier
         /// </summary>
         ~DataProviderFactory()
         {
-            // Finalizer teardown. _serialPort is dereferenced without a null check, so this throws
-            // if SetComport was never called or Port was set to null.
+            // Finalizer teardown. _serialPort is null if SetComport was never called or Port was
+            // set to null.
             RawData = null;
             Scans = null;
-            _serialPort.Close();
+            _serialPort?.Close();
             _serialPort = null;
             SerialData = null;
             ProcessedData = null;
@@ -222,16 +222,14 @@ namespace ScanDownload.DataTier
         /// </summary>
         public void CloseComports()
         {
-            // This reuses the single _serialPort object and renames it to each system port name.
-            // Only that one object is ever closed, and setting PortName on an open port throws,
-            // which the outer catch swallows.
+            // Closes the port that the probe opened under each system port name; a name the probe
+            // did not open gets a new, closed port. The scanner's own port keeps its name.
             foreach (string s in SerialPort.GetPortNames())
             {
                 ComportSettings cs = new ComportSettings();
                 try
                 {
-                    _serialPort.PortName = s;
-                    cs.ComPort = _serialPort;
+                    cs = OpenedPorts?.Find(p => p.ComPort.PortName == s) ?? cs;
                     try
                     {
                         if (cs.ComPort.IsOpen)
@@ -347,8 +345,9 @@ namespace ScanDownload.DataTier
                 foreach (ScanDataConversion scanConvertedData in Scans)
                     scanConvertedData.WriteToFile();
             }
-            catch
+            catch (Exception ex)
             {
+                ErrorLogger.LogErrorToFile(ex.ToString());
             }
         }
 
@@ -367,9 +366,9 @@ namespace ScanDownload.DataTier
             //this is for backwards compatibility
             if (infoData.Position == null)
             {
-                // Files saved without positions get one slot per scan. Headings are only generated
-                // when they are missing too.
-                infoData.Position = new int[Scans.Count];
+                // Files saved without positions get positions 0, 1, 2 and so on. Headings are only
+                // generated when they are missing too.
+                infoData.Position = Enumerable.Range(0, Scans.Count).ToArray();
                 if (infoData.GraphHeading == null)
                 {
                     infoData.GraphHeading = new string[Scans.Count];
@@ -440,8 +439,9 @@ namespace ScanDownload.DataTier
                     sw.Write(data.ToXml());
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ErrorLogger.LogErrorToFile(ex.ToString());
             }
         }
 
@@ -632,9 +632,10 @@ namespace ScanDownload.DataTier
                     sb.Append(scanConvertedData.FloatArrayToString);
                     sb.Append("#");
                 }
-                // Drops the trailing '#'. With no scans the length is 0 and Remove throws
-                // ArgumentOutOfRangeException. A null Scans list throws NullReferenceException.
-                sb.Remove(sb.Length - 1, 1);
+                // Drops the trailing '#'. No scans give an empty string. A null Scans list throws
+                // NullReferenceException.
+                if (sb.Length > 0)
+                    sb.Remove(sb.Length - 1, 1);
                 return sb.ToString();
             }
         }
@@ -684,6 +685,7 @@ namespace ScanDownload.DataTier
                 {
                     portEventArgs = new PortEventArgs(Port);
                     Port.Open();
+                    OnPortOpenChange(ScannerType, portEventArgs);
                 }
                 catch (Exception e)
                 {
@@ -692,11 +694,9 @@ namespace ScanDownload.DataTier
                     if (portEventArgs != null) portEventArgs.Message = e.Message;
                     ErrorLogger.DisplayError = true;
                     ErrorLogger.LogErrorToFile(e.Message);
-                    // After a failure PortData fires twice: here with the error message, and again
-                    // just below.
+                    // After a failure PortData fires once, here with the error message.
                     PortData?.Invoke(ScannerType, portEventArgs);
                 }
-                OnPortOpenChange(ScannerType, portEventArgs);
             }
             // Clears the previous download on every call, whether or not the port was already
             // open.

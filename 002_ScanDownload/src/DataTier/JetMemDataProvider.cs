@@ -205,9 +205,9 @@ namespace ScanDownload.DataTier
                         if (strRead.Length > 0)
                         {
                             scan.Message = Strings.ReadingData;
-                            // The test passes only when "E" appears after the first character of a
-                            // chunk; an "E" at index 0 does not count.
-                            if (strRead.IndexOf("E", StringComparison.Ordinal) > 0)
+                            // The test passes when "E" appears anywhere in a chunk, its first
+                            // character too.
+                            if (strRead.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
                                 found = true;
                                 break;
@@ -311,7 +311,7 @@ namespace ScanDownload.DataTier
                             // Chunks build up across reads because a single read may hold only
                             // part of the transfer.
                             buffer1 += strRead;
-                            if (strRead.IndexOf("E", StringComparison.Ordinal) > 0)
+                            if (strRead.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
                                 break;
                             }

@@ -173,10 +173,9 @@ namespace ScanDownload.DataTier
             var programIniFile = programPathAndFile.ToLower().Replace(".exe", ".ini");
             if (new FileInfo(programPathAndFile).Exists)
             {
-                // Builds one space-separated argument string of full paths. Missing files are
-                // dropped and the string starts with spaces. Paths that contain spaces are not
-                // quoted.
-                var filesNames = inputFiles.Select(f => new FileInfo(f)).Where(file => file.Exists).Aggregate(" ", (current, file) => current + " " + file.FullName);
+                // Builds one space-separated argument string of quoted full paths. Missing files
+                // are dropped and the string starts with spaces.
+                var filesNames = inputFiles.Select(f => new FileInfo(f)).Where(file => file.Exists).Aggregate(" ", (current, file) => current + " \"" + file.FullName + "\"");
                 
                 var ini = new Ini(programIniFile);
                 if (converterDataPath.Length>0)
@@ -206,7 +205,7 @@ namespace ScanDownload.DataTier
                                       Arguments = filesNames,
                                       FileName = programPathAndFile,
                                   };
-                var process = Process.Start(processInfo);
+                using var process = Process.Start(processInfo);
                 if (process == null)
                 {
                     return null;

@@ -147,7 +147,7 @@ namespace ScanDownload.DataTier
 
         /// <summary>
         /// Full download: drain old input, wait for the button, collect chunks until one contains
-        /// 'E' after its first character, then save and parse the raw text. The port is closed on
+        /// 'E', then save and parse the raw text. The port is closed on
         /// every path.
         /// </summary>
         public void DownLoadData(bool appendData, BackgroundWorker worker)
@@ -204,7 +204,7 @@ namespace ScanDownload.DataTier
                             e.Message = Strings.ReadingData;
                             buffer1 = buffer1 + buffer;
                             // The "E" that ends the transfer.
-                            if (buffer.IndexOf("E", StringComparison.Ordinal) > 0)
+                            if (buffer.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
                                 break;
                             }

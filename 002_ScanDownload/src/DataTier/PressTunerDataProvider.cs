@@ -139,7 +139,7 @@ namespace ScanDownload.DataTier
 
         /// <summary>
         /// Opens the port, drains stale input, then waits for the user to press the scanner button.
-        /// Returns true once a chunk containing 'E' after its first character arrives. The port is
+        /// Returns true once a chunk containing 'E' arrives. The port is
         /// always closed.
         /// </summary>
         public bool TestDataPort(BackgroundWorker worker)
@@ -195,8 +195,8 @@ namespace ScanDownload.DataTier
                         if (buffer.Length > 0)
                         {
                             e.Message = Strings.ReadingData;
-                            // IndexOf(...) > 0 ignores an 'E' at index 0 of a chunk.
-                            if (buffer.IndexOf("E", StringComparison.Ordinal) > 0)
+                            // An 'E' anywhere in the chunk, its first character too, ends the test.
+                            if (buffer.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
                                 rval = true;
                                 break;//could be another scan
@@ -327,7 +327,7 @@ namespace ScanDownload.DataTier
 
         /// <summary>
         /// Full download: drain old input, wait for the button, collect chunks until one contains
-        /// 'E' after its first character, then save and parse the raw text. The port is closed on
+        /// 'E', then save and parse the raw text. The port is closed on
         /// every path.
         /// </summary>
         public void DownLoadData(bool appendData, BackgroundWorker worker)
@@ -384,7 +384,7 @@ namespace ScanDownload.DataTier
                             // Chunks are collected in buffer1, while the 'E' test looks only at
                             // the newest chunk.
                             buffer1 = buffer1 + buffer;
-                            if (buffer.IndexOf("E", StringComparison.Ordinal) > 0)
+                            if (buffer.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
                                 break;//could be another scan
                             }
@@ -514,12 +514,11 @@ namespace ScanDownload.DataTier
             if (i > -1)
             {
                 strLine.Append(buffer1.Substring(i + 2));
-                i = buffer1.IndexOf("PM", StringComparison.Ordinal);
+                i = strLine.ToString().IndexOf("PM", StringComparison.Ordinal);
                 if (i > -1)
                 {
-                    // Index i comes from buffer1, but strLine starts with "PA" plus the text after
-                    // "SA", so the two indexes differ.
-                    strLine.Remove(i, buffer1.Length - i - 1);
+                    // Removes from "PM" up to, not including, the last character.
+                    strLine.Remove(i, strLine.Length - i - 1);
                 }
                 strLine.Replace("\r", "");
                 strLine.Replace("PA1300B1000G0000", "");
@@ -535,15 +534,15 @@ namespace ScanDownload.DataTier
             }
 
             var scans = strLine.ToString().Split('.');
-            for (var j = 0; j < scans.GetLength(0); j++)
-            {
-                // Each record starts with a 13-character header. A record shorter than 13
-                // characters throws here, outside the try block.
-                scans[j] = scans[j].Substring(13);
-            }
-
             try
             {
+                for (var j = 0; j < scans.GetLength(0); j++)
+                {
+                    // Each record starts with a 13-character header. A record shorter than 13
+                    // characters is a data error.
+                    scans[j] = scans[j].Substring(13);
+                }
+
                 for (var k = 0; k < scans.GetLength(0); k++)
                 {
                     // Values are fixed-width 4-digit fields, for example "012300459999" gives 123
