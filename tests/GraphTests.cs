@@ -247,6 +247,9 @@ namespace Tests
             shift.Value = -100;
             Raise(shift, "OnScroll", EventArgs.Empty); // linked: every graph one step down
             Assert.Equal(new[] { 510.0, 90, 490, 90 }, new[] { g0.GraphMax, g0.GraphMin, g1.GraphMax, g1.GraphMin });
+            span.Value = 200;
+            Raise(span, "OnScroll", EventArgs.Empty); // linked: every graph one step wider
+            Assert.Equal(new[] { 520.0, 80, 500, 80 }, new[] { g0.GraphMax, g0.GraphMin, g1.GraphMax, g1.GraphMin });
 
             F<MaskedTextBox>(p, "txtShiftHigh").Text = "450";
             F<MaskedTextBox>(p, "txtShiftLow").Text = "150";
