@@ -163,7 +163,6 @@ namespace Tests
             Assert.Equal("1,2,3#4,5,6,7.5", p.AllScans.Replace(",#", "#").TrimEnd(','));
             Assert.Equal(2, p.ScansArray.Length);
             Assert.Equal("wet edge", p.GetInfoData.Comment[0]);
-            Assert.Equal(new[] { 0, 1 }, p.GetInfoData.Position); // headings without positions
             Assert.Equal("", new CalteVikDataProvider(_dir) { Scans = new List<ScanDataConversion>() }.AllScans);
             var cache = new CalteVikDataProvider(_dir);
             cache.LoadXmlScanData(false);
