@@ -381,7 +381,6 @@ namespace ScanDownload
                                 // {a,b,b,b,c,c,c}; with DataLength 8 it is {a,b,b,b,c,c,c,c}.
                                 for (int j = c; j <= i * (DataLength - 1) / (length - 1); j++)
                                 {
-                                    if (j == DataLength) break;
                                     sameArray[count] = scandata[orgCount - 1];
                                     count++;
                                 }

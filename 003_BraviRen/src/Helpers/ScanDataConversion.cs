@@ -370,7 +370,7 @@ namespace BraviRen.Helpers
                         if (sl != null)
                         {
                             // The first value is copied once and the rest fill forward from index
-                            // 1; the break keeps q inside nscan.
+                            // 1; the last value ends at DataLength - 1, so q stays inside nscan.
                             nscan[0] = sl[0];
                             for (var i = 1; i < sl.GetLength(0); i++)
                             {
@@ -378,8 +378,6 @@ namespace BraviRen.Helpers
                                 var ltemp = q;
                                 for (var j = ltemp; j <= i * (DataLength - 1) / (currentRows - 1); j++)
                                 {
-                                    if (j == DataLength)       //We need to be within bounds.
-                                        break;
                                     nscan[q] = sl[z - 1];
                                     q++;
                                 }
