@@ -22,7 +22,7 @@ Usage:
               search (any type) runs unattended; 3 suits the providers, which drop what arrives
               in their first second. Not for CalteVik downloads, which ask with "D".
 
-Protocols (as the providers in 002_ScanDownload/src/DataTier read them):
+Protocols (as the providers in ScanDownload/src/DataTier read them):
     CalteVik    answers the request "D\\0" with one block per scan: 'P', a 14-character header
                 whose third character is the block type (M, or D..K for the parts of an FFT
                 scan), then the values as comma-separated text; then it is silent.
