@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 
 namespace ScanDownload.DataTier {
-    public static class ListExtensioncs {
+    public static class ListExtensions {
         /// <summary>
         /// Writes one value per CRLF line, then the unterminated trailer "0000,00", which
         /// ParseScanData relies on.
