@@ -192,7 +192,7 @@ namespace ScanDownload.DataTier
             ScanEventArgs args = new ScanEventArgs {ScannerType = ScannerType};
             // This raiser is called before ProcessNumber is set, so ProcessedData sees the default
             // value.
-            OnProcessesDataChange(ScannerType, args);
+            OnProcessedDataChange(ScannerType, args);
             args.ProcessNumber = 1;
             worker.ReportProgress(0, args);
             _cs.ScanMarker = "P";

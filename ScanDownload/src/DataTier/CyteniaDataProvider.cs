@@ -85,7 +85,7 @@ namespace ScanDownload.DataTier {
                 Scans = new List<ScanDataConversion>();
             }
             ScanEventArgs scanObj = new ScanEventArgs() { ScannerType = ScannerType };
-            OnProcessesDataChange(ScannerType, scanObj);
+            OnProcessedDataChange(ScannerType, scanObj);
             scanObj.ProcessNumber = 1;
             worker.ReportProgress(0, scanObj);
 

@@ -576,7 +576,7 @@ namespace ScanDownload.DataTier
         /// </summary>
         /// <param name="scanner">Scanner Type Sending Data</param>
         /// <param name="scanData">Data To Send</param>
-        protected virtual void OnProcessesDataChange(object scanner, ScanEventArgs scanData)
+        protected virtual void OnProcessedDataChange(object scanner, ScanEventArgs scanData)
         {
             ProcessedData?.Invoke(scanner, scanData);
         }

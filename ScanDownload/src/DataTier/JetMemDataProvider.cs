@@ -159,7 +159,7 @@ namespace ScanDownload.DataTier
             try
             {
                 ScanEventArgs scan = new ScanEventArgs {ScannerType = ScannerType };
-                OnProcessesDataChange(ScannerType, scan);
+                OnProcessedDataChange(ScannerType, scan);
                 scan.ProcessNumber = 1;
                 worker.ReportProgress(0, scan);
                 // Short pause so the UI can show the first progress step before the port is
@@ -264,7 +264,7 @@ namespace ScanDownload.DataTier
                     Scans = new List<ScanDataConversion>();
                 }
                 ScanEventArgs scan = new ScanEventArgs {ScannerType = ScannerType};
-                OnProcessesDataChange(ScannerType, scan);
+                OnProcessedDataChange(ScannerType, scan);
                 scan.ProcessNumber = 1;
                 worker.ReportProgress(0, scan);
                 Thread.Sleep(250);

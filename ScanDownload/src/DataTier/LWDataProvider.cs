@@ -103,7 +103,7 @@ namespace ScanDownload.DataTier
             }
 
             var e = new Events.ScanEventArgs {ScannerType = ScannerType};
-            OnProcessesDataChange(ScannerType, e);
+            OnProcessedDataChange(ScannerType, e);
 
             e.ProcessNumber = 1;
             worker.ReportProgress(0, e);

@@ -161,7 +161,7 @@ namespace ScanDownload.DataTier
                 }
 
                 var e = new ScanEventArgs {ScannerType = ScannerType};
-                OnProcessesDataChange(ScannerType, e);
+                OnProcessedDataChange(ScannerType, e);
 
                 e.ProcessNumber = 1;
                 worker.ReportProgress(0, e);
