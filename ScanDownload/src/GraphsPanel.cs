@@ -112,12 +112,12 @@ namespace ScanDownload
         /// When they are not linked, they follow whether a graph is selected, which
         /// tbShiftScale.Enabled reflects.
         /// </summary>
-        private bool _linkGraphs1;
+        private bool _linkGraphs;
         public bool LinkGraphs {
-            get { return _linkGraphs1; }
+            get { return _linkGraphs; }
             set {
-                _linkGraphs1 = value;
-                if (_linkGraphs1) {
+                _linkGraphs = value;
+                if (_linkGraphs) {
                     btnLock.Image = Resources.LinkBreak;
                     toolTip1.SetToolTip(btnLock, Strings.UnLinkGraphs);
                 }
@@ -125,7 +125,7 @@ namespace ScanDownload
                     btnLock.Image = Resources.Link;
                     toolTip1.SetToolTip(btnLock, Strings.LinkGraphs);
                 }
-                if(!_linkGraphs1) {
+                if(!_linkGraphs) {
                     chkAutoScale.Enabled = tbShiftScale.Enabled;
                     RbColumn.Enabled = tbShiftScale.Enabled;
                     RbArea.Enabled = tbShiftScale.Enabled;

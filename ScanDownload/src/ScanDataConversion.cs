@@ -394,7 +394,7 @@ namespace ScanDownload
                             // Integer block size for averaging. 10 values into DataLength 3 gives
                             // skip 3.
                             int skip = sameArray.Length / DataLength;
-                        float[] sameArray2 = new float[DataLength];
+                        float[] averaged = new float[DataLength];
 
                         int curCount = 0;
                         // Once curCount reaches DataLength minus one, that block takes all the
@@ -405,32 +405,32 @@ namespace ScanDownload
 
                         for (int i = 0; i < sameArray.Length; i++)
                         {
-                            float sum1 = 0;
-                            int value1 = i;
+                            float sum = 0;
+                            int start = i;
 
                             // Stops when a full block no longer fits, so leftover values past the
                             // last whole block are ignored unless the settings rule above absorbed
                             // them.
-                            if (sameArray.Length < (value1) + skip) break;
+                            if (sameArray.Length < (start) + skip) break;
 
                             if (curCount == maxCount)
                             {
                                 skip = sameArray.Length - i;
                             }
 
-                            for (int j = value1; j < (value1) + skip; j++)
+                            for (int j = start; j < (start) + skip; j++)
                             {
-                                sum1 += sameArray[j];
+                                sum += sameArray[j];
                             }
 
-                            float value2 = sum1 / skip;
-                            sameArray2[curCount] = value2;
+                            float average = sum / skip;
+                            averaged[curCount] = average;
                             curCount++;
                                 // Jumps to the start of the next block. The loop's own increment
                                 // adds the final one.
                                 i = i +  skip - 1;
                         }
-                        sameArray = sameArray2;
+                        sameArray = averaged;
 
                     }
                     else

@@ -40,8 +40,8 @@ namespace BraviRen.Charts
             IWorkbook workbook = application.Workbooks.OpenReadOnly(templateFile);
             IWorksheet worksheet = workbook.Worksheets[0];
 
-            var chartTemplate1 = worksheet.Charts.Cast<ChartShapeImpl>().FirstOrDefault(searchchart => searchchart.Name.Equals("MiscChart"));
-            if (chartTemplate1 == null)
+            var chartTemplate = worksheet.Charts.Cast<ChartShapeImpl>().FirstOrDefault(searchchart => searchchart.Name.Equals("MiscChart"));
+            if (chartTemplate == null)
             {
                 throw new Exception("Missing Template Chart In The Template Spreadsheet");
             }
@@ -52,7 +52,7 @@ namespace BraviRen.Charts
             const int FirstChartLeft = 10;
             var currentchartLeft = FirstChartLeft;
             var count = 0;
-            var chartHeight = chartTemplate1.Height;
+            var chartHeight = chartTemplate.Height;
 
             foreach (float[] dataList in data)
             {
@@ -64,7 +64,7 @@ namespace BraviRen.Charts
 
                 count++;
 
-                var chartShape = (IChartShape)chartTemplate1.Clone(chartTemplate1.Parent);
+                var chartShape = (IChartShape)chartTemplate.Clone(chartTemplate.Parent);
                 chartShape.Top = secondChartRow;
                 (chartShape as IChart).Name = string.Format("Scan {0}", count);
                 (chartShape as IChart).ChartTitle = string.Format("Scan {0}", count);
@@ -82,7 +82,7 @@ namespace BraviRen.Charts
                 }
                 else
                 {
-                    currentchartLeft = currentchartLeft + chartTemplate1.Width + 1;
+                    currentchartLeft = currentchartLeft + chartTemplate.Width + 1;
                     secondChartRow = secondChartRow + chartHeight + 1;
                 }
 

@@ -524,14 +524,14 @@ namespace ScanDownload.DataTier
         /// <summary>
         /// Obtains And Formats Scan Data
         /// </summary>
-        /// <param name="buffer1">String That Contains The Raw Data.  Scans Start With A "P" As A Delimiter</param>
-        private void ParseScanData(string buffer1)
+        /// <param name="buffer">String That Contains The Raw Data.  Scans Start With A "P" As A Delimiter</param>
+        private void ParseScanData(string buffer)
         {
             ScanDataConversion scdc;
 
             // The First "P" Should Be Fairly Close To The Start
             int index = -1;
-            string input = buffer1;
+            string input = buffer;
             StringBuilder bufferS = new StringBuilder("");
 
             // Input of 1042 characters or fewer is rejected as a whole. No scan is parsed from it.
@@ -540,7 +540,7 @@ namespace ScanDownload.DataTier
             if (index < 0)
                 throw new DataException("\nInvalid Data or No Scans Found");
             // The split is on every 'P', so a 'P' inside scan data would also cut a scan.
-            string[] allScans = buffer1.Split('P');
+            string[] allScans = buffer.Split('P');
             // Segment 0 is whatever came before the first 'P' and is skipped.
             for (int j = 1; j < allScans.Length; j++)
             {

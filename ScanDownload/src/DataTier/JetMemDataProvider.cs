@@ -200,8 +200,8 @@ namespace ScanDownload.DataTier
                         worker.ReportProgress(0, scan);
                         // The tick difference is cast to int before dividing, so a gap wider than
                         // int's range wraps before conversion to seconds.
-                        int seconds1 = (int)(timeOut - DateTime.Now.Ticks) / 10000000;
-                        scan.ScanData.Seconds = seconds1;
+                        int seconds = (int)(timeOut - DateTime.Now.Ticks) / 10000000;
+                        scan.ScanData.Seconds = seconds;
                         if (strRead.Length > 0)
                         {
                             scan.Message = Strings.ReadingData;
@@ -290,7 +290,7 @@ namespace ScanDownload.DataTier
                     Port.DiscardInBuffer();
                     Port.ReadExisting();
 
-                    string buffer1 = "";
+                    string buffer = "";
 
                     long timeOut = DateTime.Now.Ticks + Settings.Default.JetMemTimeout * 10000000; //seconds
                     scan.ScanData = new ScanDataConversion(ScannerType, "", false);
@@ -303,14 +303,14 @@ namespace ScanDownload.DataTier
                         scan.ScanData.RawData = strRead;
                         scan.ProcessNumber = 3;
                         worker.ReportProgress(0, scan);
-                        int seconds1 = (int)(timeOut - DateTime.Now.Ticks) / 10000000;
-                        scan.ScanData.Seconds = seconds1;
+                        int seconds = (int)(timeOut - DateTime.Now.Ticks) / 10000000;
+                        scan.ScanData.Seconds = seconds;
                         if (strRead.Length > 0)
                         {
                             scan.Message = Strings.ReadingData;
                             // Chunks build up across reads because a single read may hold only
                             // part of the transfer.
-                            buffer1 += strRead;
+                            buffer += strRead;
                             if (strRead.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
                                 break;
@@ -326,8 +326,8 @@ namespace ScanDownload.DataTier
                     // On cancel the partial buffer is neither saved nor parsed.
                     if (!CancelFlag)
                     {
-                        PersistBinaryData(buffer1);
-                        ParseScanData(buffer1);
+                        PersistBinaryData(buffer);
+                        ParseScanData(buffer);
                     }
                 }
             }
@@ -508,11 +508,11 @@ namespace ScanDownload.DataTier
         /// Blocks end with 'Z' and lines end with '\r'. Each block becomes one scan of the integer
         /// lines in it, and lines that contain '#' are skipped.
         /// </summary>
-        private void ParseScanData(string buffer1)
+        private void ParseScanData(string buffer)
         {
-            buffer1 = buffer1.ToUpper();
+            buffer = buffer.ToUpper();
 
-            string[] blocks = buffer1.Split('Z');
+            string[] blocks = buffer.Split('Z');
 
             // The piece after the last 'Z' is treated as incomplete and ignored, so "1\r2\rZ"
             // produces one scan.

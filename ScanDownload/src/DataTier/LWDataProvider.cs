@@ -264,9 +264,9 @@ namespace ScanDownload.DataTier
                 return;
             }
             var sr = new StreamReader(filename);
-            var buffer1 = sr.ReadToEnd();
+            var buffer = sr.ReadToEnd();
             sr.Close();
-            var strLine = buffer1.Split('#');
+            var strLine = buffer.Split('#');
             var ctr = 0;
             foreach (var t in strLine)
             {
@@ -339,11 +339,11 @@ namespace ScanDownload.DataTier
         /// </summary>
         private void ParseScanData(StringBuilder buffer)
         {
-            var buffer1 = buffer.ToString();
-            var i = buffer1.LastIndexOf('\n');
+            var text = buffer.ToString();
+            var i = text.LastIndexOf('\n');
             // When the text ends in a newline, the last two characters are removed, assumed to be
             // CRLF, so the split does not yield an empty last line.
-            if(buffer1.Length-1==i)
+            if(text.Length-1==i)
                 buffer.Remove(i - 1, 2);
             var strLine = Regex.Split(buffer.ToString(), "\\r\\n").ToList();
             // Throws ArgumentException when the file has fewer than 17 lines, and this happens

@@ -183,7 +183,7 @@ namespace ScanDownload.DataTier
                 {
                     Port.DiscardInBuffer();
                     Port.ReadExisting();
-                    var buffer1 = "";
+                    var received = "";
                     // The timeout is in seconds; a tick is 100 ns.
                     var timeout = DateTime.Now.Ticks + (Settings.Default.PermTesterTimeout * 10000000L);
                     e.ScanData = new ScanDataConversion(ScannerType, "", false);
@@ -202,7 +202,7 @@ namespace ScanDownload.DataTier
                         if (buffer.Length > 0)
                         {
                             e.Message = Strings.ReadingData;
-                            buffer1 = buffer1 + buffer;
+                            received = received + buffer;
                             // The "E" that ends the transfer.
                             if (buffer.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
@@ -224,8 +224,8 @@ namespace ScanDownload.DataTier
                     {
                         return;
                     }
-                    PersistBinaryData(buffer1);
-                    ParseScanData(buffer1);
+                    PersistBinaryData(received);
+                    ParseScanData(received);
                 }
             }
             finally
@@ -250,10 +250,10 @@ namespace ScanDownload.DataTier
                 return;
             }
             var sr = new StreamReader(filename);
-            var buffer1 = sr.ReadToEnd();
+            var buffer = sr.ReadToEnd();
             sr.Close();
             var ctr = 0;
-            foreach (var t in buffer1.Split('#'))
+            foreach (var t in buffer.Split('#'))
             {
                 if (t.Length <= 3)
                 {
@@ -315,18 +315,18 @@ namespace ScanDownload.DataTier
         /// comma-separated text. The "E" that ended the transfer, and whatever follows it, is cut
         /// off first.
         /// </summary>
-        private void ParseScanData(string buffer1)
+        private void ParseScanData(string buffer)
         {
-            var end = buffer1.LastIndexOf("E", StringComparison.Ordinal);
+            var end = buffer.LastIndexOf("E", StringComparison.Ordinal);
             if (end > -1)
             {
-                buffer1 = buffer1.Substring(0, end);
+                buffer = buffer.Substring(0, end);
             }
-            if (buffer1.IndexOf("P", StringComparison.Ordinal) < 0)
+            if (buffer.IndexOf("P", StringComparison.Ordinal) < 0)
                 throw new DataException("\nInvalid Data or No Scans Found");
 
             // Segment 0 is whatever came before the first 'P' and is skipped.
-            var allScans = buffer1.Split('P');
+            var allScans = buffer.Split('P');
             for (var j = 1; j < allScans.Length; j++)
             {
                 if (allScans[j].Length <= 14)

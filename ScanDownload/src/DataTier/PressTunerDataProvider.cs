@@ -363,7 +363,7 @@ namespace ScanDownload.DataTier
                 {
                     Port.DiscardInBuffer();
                     Port.ReadExisting();
-                    var buffer1 = "";
+                    var received = "";
                     var timeout = DateTime.Now.Ticks + (Settings.Default.PressTunerTimeout * 10000000);
                     e.ScanData = new ScanDataConversion(ScannerType, "", false);
                     e.Message = Strings.PressButtonMessage;
@@ -381,9 +381,9 @@ namespace ScanDownload.DataTier
                         if (buffer.Length > 0)
                         {
                             e.Message = Strings.ReadingData;
-                            // Chunks are collected in buffer1, while the 'E' test looks only at
+                            // Chunks are collected in received, while the 'E' test looks only at
                             // the newest chunk.
-                            buffer1 = buffer1 + buffer;
+                            received = received + buffer;
                             if (buffer.IndexOf("E", StringComparison.Ordinal) > -1)
                             {
                                 break;//could be another scan
@@ -405,8 +405,8 @@ namespace ScanDownload.DataTier
                     }
                     // The raw text is saved before parsing, so it is kept even when parsing
                     // throws.
-                    PersistBinaryData(buffer1);
-                    ParseScanData(buffer1);
+                    PersistBinaryData(received);
+                    ParseScanData(received);
                 }
             }
             finally
@@ -438,9 +438,9 @@ namespace ScanDownload.DataTier
             if (finfo.Exists)
             {
                 var sr = new StreamReader(filename);
-                var buffer1 = sr.ReadToEnd();
+                var buffer = sr.ReadToEnd();
                 sr.Close();
-                var strLine = buffer1.Split('#');
+                var strLine = buffer.Split('#');
                 var ctr = 0;
                 foreach (var t in strLine)
                 {
@@ -501,19 +501,19 @@ namespace ScanDownload.DataTier
         /// Parses the raw stream. Text containing "00# F" goes to the newer line-based format.
         /// Otherwise scans are the '.'-separated records that follow the first "SA".
         /// </summary>
-        private void ParseScanData(string buffer1)
+        private void ParseScanData(string buffer)
         {
-            if (buffer1.Contains("00# F"))
+            if (buffer.Contains("00# F"))
             {
-                ParseScanDataNewFormat(buffer1, "");
+                ParseScanDataNewFormat(buffer, "");
                 return;
             }
             // "PA" stands in for the "SA" prefix that Substring drops.
             var strLine = new StringBuilder("PA");
-            var i = buffer1.IndexOf("SA", StringComparison.Ordinal);
+            var i = buffer.IndexOf("SA", StringComparison.Ordinal);
             if (i > -1)
             {
-                strLine.Append(buffer1.Substring(i + 2));
+                strLine.Append(buffer.Substring(i + 2));
                 i = strLine.ToString().IndexOf("PM", StringComparison.Ordinal);
                 if (i > -1)
                 {
@@ -585,15 +585,15 @@ namespace ScanDownload.DataTier
         /// integer per '\r' line. A line containing 'V' ends the scan, and lines containing '#' are
         /// skipped. The data argument is added to the first scan only when that scan ends in '#'.
         /// </summary>
-        private void ParseScanDataNewFormat(string buffer1, string data)
+        private void ParseScanDataNewFormat(string buffer, string data)
         {
-            var i = buffer1.IndexOf("00#", StringComparison.Ordinal);
-            if (i > -1 && buffer1.Length > 4)
+            var i = buffer.IndexOf("00#", StringComparison.Ordinal);
+            if (i > -1 && buffer.Length > 4)
             {
                 // Skips the 4 characters of the "00#" marker plus the one after it.
-                buffer1 = buffer1.Substring(i+4);
+                buffer = buffer.Substring(i+4);
             }
-            var scans = buffer1.Split('Z');
+            var scans = buffer.Split('Z');
             if (scans.Any() && scans[0].Trim().EndsWith("#") && data != null)
             {
                 i = data.IndexOf("Z", StringComparison.Ordinal);
