@@ -107,12 +107,12 @@ namespace ScanDownload
             InitializeComponent();
             _size = Width;
             // get path for Dictionary files
-            String key =
+            String folder =
                         System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(Graph)).Location);
             // GetDirectoryName returns null for a root path, and the folder set in
             // InitializeComponent then stays. The dictionary file is named after the culture, e.g.
             // "en-US.dic".
-            if (key != null) wordDictionary.DictionaryFolder = Path.Combine(key,
+            if (folder != null) wordDictionary.DictionaryFolder = Path.Combine(folder,
                                     Properties.Settings.Default.DictionaryPath);
             // set the dictionary file based on the culture
             wordDictionary.DictionaryFile = culture + ".dic";

@@ -125,18 +125,18 @@ namespace BraviRen.Charts
                         }
                     }
 
-                    for (var ict = 2; ict < 4; ict++)
+                    for (var part = 2; part < 4; part++)
                     {
-                        var avgChart = FindChartShape(chart, string.Format("{0}{1}", this.AveBoxName, ict));
+                        var avgChart = FindChartShape(chart, string.Format("{0}{1}", this.AveBoxName, part));
                         if (avgChart != null)
                         {
                             avgChart.Remove();
                         }
 
-                        var varChat = FindChartShape(chart, string.Format("{0}{1}", this.VarBoxName, ict));
-                        if (varChat != null)
+                        var varChart = FindChartShape(chart, string.Format("{0}{1}", this.VarBoxName, part));
+                        if (varChart != null)
                         {
-                            varChat.Remove();
+                            varChart.Remove();
                         }
                     }
 

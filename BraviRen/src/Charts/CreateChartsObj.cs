@@ -47,8 +47,8 @@ namespace BraviRen.Charts
             }
 
             // Scan data goes into columns from 27 onward, one column per scan, in rows 10 to 521.
-            var indexAndInsertInRow = 26;
-            var secondChartRow = 1;
+            var dataColumn = 26;
+            var chartTop = 1;
             const int FirstChartLeft = 10;
             var currentchartLeft = FirstChartLeft;
             var count = 0;
@@ -56,23 +56,23 @@ namespace BraviRen.Charts
 
             foreach (float[] dataList in data)
             {
-                indexAndInsertInRow = indexAndInsertInRow + 1;
+                dataColumn = dataColumn + 1;
                 for (var index = 0; index < 512; index++)
                 {
-                    worksheet.Range[index + 10, indexAndInsertInRow].Number = dataList[index];
+                    worksheet.Range[index + 10, dataColumn].Number = dataList[index];
                 }
 
                 count++;
 
                 var chartShape = (IChartShape)chartTemplate.Clone(chartTemplate.Parent);
-                chartShape.Top = secondChartRow;
+                chartShape.Top = chartTop;
                 (chartShape as IChart).Name = string.Format("Scan {0}", count);
                 (chartShape as IChart).ChartTitle = string.Format("Scan {0}", count);
 
-                var serie = ((IChart)chartShape).Series[0];
+                var series = ((IChart)chartShape).Series[0];
                 string headerAddress;
-                headerAddress = worksheet.Range[10, indexAndInsertInRow].AddressLocal + ":" + worksheet.Range[521, indexAndInsertInRow].AddressLocal;
-                serie.Values = worksheet.Range[headerAddress];
+                headerAddress = worksheet.Range[10, dataColumn].AddressLocal + ":" + worksheet.Range[521, dataColumn].AddressLocal;
+                series.Values = worksheet.Range[headerAddress];
                 // Charts go two per row. Odd scans sit at the left margin; even scans move one
                 // chart width right, and the row offset then advances by one chart height so the
                 // next pair starts lower.
@@ -83,7 +83,7 @@ namespace BraviRen.Charts
                 else
                 {
                     currentchartLeft = currentchartLeft + chartTemplate.Width + 1;
-                    secondChartRow = secondChartRow + chartHeight + 1;
+                    chartTop = chartTop + chartHeight + 1;
                 }
 
                 chartShape.Left = currentchartLeft;

@@ -142,15 +142,15 @@ namespace BraviRen.Helpers
             {
                 _partElement = new List<DataPart>();
                 if (ScanData == null) return _partElement;
-                var str = ScanData;
+                var data = ScanData;
                 var partial = new List<float>();
 
-                for (var i = 0; i < str.Length; i++)
+                for (var i = 0; i < data.Length; i++)
                 {
                     // Any value above zero and at or below PartMarker counts as a marker and is
                     // not included in either neighbouring segment. Zero and negative values are
                     // treated as data.
-                    if (str[i] <= PartMarker && (str[i] > 0f))
+                    if (data[i] <= PartMarker && (data[i] > 0f))
                     {
                         var partElement = new DataPart(i);
 
@@ -167,12 +167,12 @@ namespace BraviRen.Helpers
                     }
                     else
                     {
-                        partial.Add(str[i]);
+                        partial.Add(data[i]);
                     }
                 }
                 // An empty scan returns no parts; otherwise the trailing values after the last
                 // marker always become a final part, even when none remain.
-                if (str.Length == 0) return _partElement;
+                if (data.Length == 0) return _partElement;
                 double avg;
                 try
                 {
@@ -184,7 +184,7 @@ namespace BraviRen.Helpers
                 {
                     avg = 0;
                 }
-                var el = new DataPart(str.Length - 1)
+                var el = new DataPart(data.Length - 1)
                 {
                     Average = avg,
                     StDev = StandardDeviation(partial)
@@ -350,11 +350,11 @@ namespace BraviRen.Helpers
         {
             get
             {
-                var sl = ScanDataFloatArray;
-                var nscan = new float[DataLength];            //This is the value that we want all scans to have
+                var scandata = ScanDataFloatArray;
+                var sameArray = new float[DataLength];            //This is the value that we want all scans to have
                 var currentRows = 0;
-                if (sl != null)                                   //Our current amount of data
-                    currentRows = sl.Length;
+                if (scandata != null)                                   //Our current amount of data
+                    currentRows = scandata.Length;
                 try
                 {
                     if (currentRows < DataLength)                         //Length correct - create data values based wrt the interconnect. Can
@@ -364,22 +364,22 @@ namespace BraviRen.Helpers
                         // to index i * (DataLength - 1) / (currentRows - 1), e.g. 3 values to 10
                         // give {a,b,b,b,b,c,c,c,c,c}. An empty source divides by zero, which the
                         // catch turns into the unscaled data.
-                        var multip = DataLength / currentRows;
-                        var q = 1;
-                        var z = 1;
-                        if (sl != null)
+                        var interpolate = DataLength / currentRows;
+                        var count = 1;
+                        var orgCount = 1;
+                        if (scandata != null)
                         {
                             // The first value is copied once and the rest fill forward from index
-                            // 1; the last value ends at DataLength - 1, so q stays inside nscan.
-                            nscan[0] = sl[0];
-                            for (var i = 1; i < sl.GetLength(0); i++)
+                            // 1; the last value ends at DataLength - 1, so count stays inside sameArray.
+                            sameArray[0] = scandata[0];
+                            for (var i = 1; i < scandata.GetLength(0); i++)
                             {
-                                z++;              //counter for smaller dataset 
-                                var ltemp = q;
+                                orgCount++;              //counter for smaller dataset 
+                                var ltemp = count;
                                 for (var j = ltemp; j <= i * (DataLength - 1) / (currentRows - 1); j++)
                                 {
-                                    nscan[q] = sl[z - 1];
-                                    q++;
+                                    sameArray[count] = scandata[orgCount - 1];
+                                    count++;
                                 }
                             }
                         }
@@ -419,20 +419,20 @@ namespace BraviRen.Helpers
                             i += divisorValue;
 
                         }
-                        nscan = newScan;
+                        sameArray = newScan;
                     }
                     else
                     {
-                        nscan = BinArrayToFloat();
+                        sameArray = BinArrayToFloat();
                     }
                 }
                 catch (Exception)
                 {
                     // Any failure while resizing falls back to the unscaled data rather than
                     // throwing.
-                    nscan = BinArrayToFloat();
+                    sameArray = BinArrayToFloat();
                 }
-                return nscan;
+                return sameArray;
             }
         }
 

@@ -128,9 +128,9 @@ namespace ScanDownload.DataTier {
             if (filesToRead.Any()) {
                 foreach (string fileToRead in filesToRead) {
                     string scanIdentifier = "";
-                    string extensioN = Path.GetExtension(fileToRead);
-                    if (extensioN != null)
-                        scanIdentifier = extensioN.ToUpper();
+                    string extension = Path.GetExtension(fileToRead);
+                    if (extension != null)
+                        scanIdentifier = extension.ToUpper();
 
                     using (StreamReader sr = new StreamReader(fileToRead)) {
                         StringBuilder scanBuffer = new StringBuilder(sr.ReadToEnd());
@@ -236,14 +236,14 @@ namespace ScanDownload.DataTier {
                 return;
             } 
             StreamReader sr = new StreamReader(fileName);
-            var tsrv = sr.ReadToEnd();
+            var buffer = sr.ReadToEnd();
             sr.Close();
             int headingIndex = 0;
             // Blocks are separated by '#'; blocks of three characters or fewer are skipped, and
             // the last character of each kept block is dropped. Each kept block takes the next
             // GraphHeading and Position entry, so there must be at least as many entries as
             // blocks.
-            foreach (ScanDataConversion newScan in from stringData in tsrv.Split('#') 
+            foreach (ScanDataConversion newScan in from stringData in buffer.Split('#') 
                                                       where stringData.Length > 3 
                                                       select new ScanDataConversion(ScannerType, stringData.Remove(stringData.Length - 1)) { 
                                                           HeaderData = {

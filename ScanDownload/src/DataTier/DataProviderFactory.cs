@@ -381,7 +381,7 @@ namespace ScanDownload.DataTier
                     }
                 }
             }
-            foreach (ScanDataConversion scsncd in Scans)
+            foreach (ScanDataConversion scan in Scans)
             {
                 Data d = new Data
                 {
@@ -417,10 +417,10 @@ namespace ScanDownload.DataTier
                     d.HeaderData.PositionNumber = 0;
                     d.HeaderData.Name = $"{Strings.Scan} {i + 1}";
                 }
-                d.HeaderData.Comments = scsncd.HeaderData.Comments;
-                d.StrScanData = scsncd.FloatArrayToString;
-                d.ScannerType = scsncd.ScannerType;
-                d.ScanType = scsncd.ScanType;
+                d.HeaderData.Comments = scan.HeaderData.Comments;
+                d.StrScanData = scan.FloatArrayToString;
+                d.ScannerType = scan.ScannerType;
+                d.ScanType = scan.ScanType;
                 scanDataXml.Add(d);
                 i++;
             }

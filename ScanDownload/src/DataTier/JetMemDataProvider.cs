@@ -440,8 +440,8 @@ namespace ScanDownload.DataTier
                 Scans = new List<ScanDataConversion>();
             }
             string filename = string.Format("{0}.txt", ScannerType);
-            FileInfo linkFile = new FileInfo(filename);
-            if (!linkFile.Exists)
+            FileInfo fileInfo = new FileInfo(filename);
+            if (!fileInfo.Exists)
                 return;
 
             StreamReader file = new StreamReader(filename);
@@ -475,8 +475,8 @@ namespace ScanDownload.DataTier
                 Scans = new List<ScanDataConversion>();
             }
             string filename = string.Format("{0}{1}.xml",ScanDataPath, ScannerType);
-            FileInfo linkFile = new FileInfo(filename);
-            if (!linkFile.Exists)
+            FileInfo fileInfo = new FileInfo(filename);
+            if (!fileInfo.Exists)
                 return;
 
             XmlData xml = new XmlData();
@@ -518,22 +518,22 @@ namespace ScanDownload.DataTier
             // produces one scan.
             for (int i = 0; i < blocks.GetLength(0) - 1; i++)
             {
-                string[] sstr = blocks[i].Split('\r');
+                string[] lines = blocks[i].Split('\r');
                 int idx = 0;
 
-                for (int j = 0; j < sstr.GetLength(0); j++)
+                for (int j = 0; j < lines.GetLength(0); j++)
                 {
                     try
                     {
                         // The count stops at a "V" line, but the fill loop does not. If integers
                         // follow the "V", data overflows, that exception is swallowed, and the
                         // trailing values are dropped.
-                        if (sstr[j].Equals("V"))
+                        if (lines[j].Equals("V"))
                             break;
-                        if (sstr[j].IndexOf("#", StringComparison.Ordinal) >= 0)
+                        if (lines[j].IndexOf("#", StringComparison.Ordinal) >= 0)
                             continue;
                         int t;
-                        if (int.TryParse(sstr[j], out t))
+                        if (int.TryParse(lines[j], out t))
                             idx++;
                     }
                     catch
@@ -545,14 +545,14 @@ namespace ScanDownload.DataTier
                 var data = new float[idx];
                 idx = 0;
 
-                for (int j = 0; j < sstr.GetLength(0); j++)
+                for (int j = 0; j < lines.GetLength(0); j++)
                 {
                     try
                     {
-                        if (sstr[j].IndexOf("#", StringComparison.Ordinal) >= 0)
+                        if (lines[j].IndexOf("#", StringComparison.Ordinal) >= 0)
                             continue;
                         int t;
-                        if (int.TryParse(sstr[j], out t))
+                        if (int.TryParse(lines[j], out t))
                             data[idx++] = t;
                     }
                     catch

@@ -47,8 +47,8 @@ namespace ScanDownload.DataTier
         public string DriveLetter()
         {
             var driveLetter = "";
-            var drive = DriveInfo.GetDrives().Where(driveInfo => driveInfo.IsReady).Where((driveInfo => driveInfo.VolumeLabel.Equals(Settings.Default.LWPressTuner_ValumeName)));
-            foreach (var driveInfo in drive)
+            var drives = DriveInfo.GetDrives().Where(driveInfo => driveInfo.IsReady).Where((driveInfo => driveInfo.VolumeLabel.Equals(Settings.Default.LWPressTuner_ValumeName)));
+            foreach (var driveInfo in drives)
             {
                 driveLetter = driveInfo.Name;
                 break;
@@ -92,7 +92,7 @@ namespace ScanDownload.DataTier
         /// </summary>
         public void DownLoadData(bool appendData, BackgroundWorker worker)
         {
-            var driveLetter = Settings.Default.LWPressTuner_FilePath;
+            var filePath = Settings.Default.LWPressTuner_FilePath;
             // The converter path is overwritten with the data path and saved before any file is
             // read, so the fallback branch below always looks under DataPath\Converter.
             Settings.Default.LWPressTunerConverterProgramPath = Settings.Default.DataPath;
@@ -118,12 +118,12 @@ namespace ScanDownload.DataTier
             }
 
             // Only files with the configured extension are sent to the converter.
-            var allFiles = Directory.GetFiles(driveLetter, "*"+Settings.Default.LWPressTuner_FileType);
+            var allFiles = Directory.GetFiles(filePath, "*"+Settings.Default.LWPressTuner_FileType);
             // A converter found on the scanner path runs there and uses the export folder already
             // in its ini file. Otherwise the local copy runs, and its export folder is first set
             // to DataPath\Converter\export.
-            allFiles = File.Exists(Path.Combine(driveLetter, Settings.Default.LWPressTunerConverterProgram))
-                ? RunConverter(driveLetter, allFiles,"")
+            allFiles = File.Exists(Path.Combine(filePath, Settings.Default.LWPressTunerConverterProgram))
+                ? RunConverter(filePath, allFiles,"")
                 : RunConverter(Path.Combine(Settings.Default.LWPressTunerConverterProgramPath, "Converter"), allFiles,
                         Path.Combine(Settings.Default.DataPath, "Converter","export"));
 
@@ -137,9 +137,9 @@ namespace ScanDownload.DataTier
                 // Sorting the file names fixes the scan order, so the scan numbers from
                 // ParseScanData follow file-name order.
                 Array.Sort(allFiles);
-                foreach (var allFile in allFiles)
+                foreach (var file in allFiles)
                 {
-                    using (var sr = new StreamReader(allFile))
+                    using (var sr = new StreamReader(file))
                     {
                         var sb = new StringBuilder(sr.ReadToEnd());
                         ParseScanData(sb);
@@ -175,7 +175,7 @@ namespace ScanDownload.DataTier
             {
                 // Builds one space-separated argument string of quoted full paths. Missing files
                 // are dropped and the string starts with spaces.
-                var filesNames = inputFiles.Select(f => new FileInfo(f)).Where(file => file.Exists).Aggregate(" ", (current, file) => current + " \"" + file.FullName + "\"");
+                var fileNames = inputFiles.Select(f => new FileInfo(f)).Where(file => file.Exists).Aggregate(" ", (current, file) => current + " \"" + file.FullName + "\"");
                 
                 var ini = new Ini(programIniFile);
                 if (converterDataPath.Length>0)
@@ -192,9 +192,9 @@ namespace ScanDownload.DataTier
                 }
 
                 //delete all .txt files
-                var atFiles = Directory.GetFiles(converterDataPath, "*.txt");
+                var txtFiles = Directory.GetFiles(converterDataPath, "*.txt");
                 // Old exports are removed so that only this run's output is picked up afterwards.
-                foreach (var file in atFiles)
+                foreach (var file in txtFiles)
                 {
                     File.Delete(Path.Combine(converterDataPath, file));
                 }
@@ -202,7 +202,7 @@ namespace ScanDownload.DataTier
                                   {
                                       UseShellExecute = true,
                                       WorkingDirectory =programPath,
-                                      Arguments = filesNames,
+                                      Arguments = fileNames,
                                       FileName = programPathAndFile,
                                   };
                 using var process = Process.Start(processInfo);
