@@ -187,7 +187,7 @@ namespace ScanDownload.DataTier
                     Port.ReadExisting();
                     // One second is 10,000,000 ticks, so a timeout of 30 sets the deadline
                     // 300,000,000 ticks from now.
-                    long timeOut = DateTime.Now.Ticks + Settings.Default.JetMemTimeout * 10000000; //seconds
+                    long timeOut = DateTime.Now.Ticks + Settings.Default.JetMemTimeout * TimeSpan.TicksPerSecond; //seconds
                     scan.ScanData = new ScanDataConversion(ScannerType, "", false);
                     scan.Message = Strings.PressButtonMessage;
                     worker.ReportProgress(0, scan);
@@ -200,7 +200,7 @@ namespace ScanDownload.DataTier
                         worker.ReportProgress(0, scan);
                         // The tick difference is cast to int before dividing, so a gap wider than
                         // int's range wraps before conversion to seconds.
-                        int seconds = (int)(timeOut - DateTime.Now.Ticks) / 10000000;
+                        int seconds = (int)(timeOut - DateTime.Now.Ticks) / (int)TimeSpan.TicksPerSecond;
                         scan.ScanData.Seconds = seconds;
                         if (strRead.Length > 0)
                         {
@@ -292,7 +292,7 @@ namespace ScanDownload.DataTier
 
                     string buffer = "";
 
-                    long timeOut = DateTime.Now.Ticks + Settings.Default.JetMemTimeout * 10000000; //seconds
+                    long timeOut = DateTime.Now.Ticks + Settings.Default.JetMemTimeout * TimeSpan.TicksPerSecond; //seconds
                     scan.ScanData = new ScanDataConversion(ScannerType, "", false);
                     scan.Message = Strings.PressButtonMessage;
                     worker.ReportProgress(0, scan);
@@ -303,7 +303,7 @@ namespace ScanDownload.DataTier
                         scan.ScanData.RawData = strRead;
                         scan.ProcessNumber = 3;
                         worker.ReportProgress(0, scan);
-                        int seconds = (int)(timeOut - DateTime.Now.Ticks) / 10000000;
+                        int seconds = (int)(timeOut - DateTime.Now.Ticks) / (int)TimeSpan.TicksPerSecond;
                         scan.ScanData.Seconds = seconds;
                         if (strRead.Length > 0)
                         {

@@ -185,7 +185,7 @@ namespace ScanDownload.DataTier
                     Port.ReadExisting();
                     var received = "";
                     // The timeout is in seconds; a tick is 100 ns.
-                    var timeout = DateTime.Now.Ticks + (Settings.Default.PermTesterTimeout * 10000000L);
+                    var timeout = DateTime.Now.Ticks + (Settings.Default.PermTesterTimeout * TimeSpan.TicksPerSecond);
                     e.ScanData = new ScanDataConversion(ScannerType, "", false);
                     e.Message = Strings.PressButtonMessage;
                     worker.ReportProgress(0, e);
@@ -196,7 +196,7 @@ namespace ScanDownload.DataTier
                         e.ScanData.RawData = buffer;
                         e.ProcessNumber = 3;
                         worker.ReportProgress(0, e);
-                        var timeremaining = (int)((timeout - DateTime.Now.Ticks) / 10000000);
+                        var timeremaining = (int)((timeout - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond);
                         e.ScanData.Seconds = timeremaining;
 
                         if (buffer.Length > 0)

@@ -178,7 +178,7 @@ namespace ScanDownload.DataTier
 
                     // A tick is 100 ns, so the timeout in seconds is multiplied by 10,000,000
                     // ticks; for example 30 s gives 300,000,000 ticks.
-                    var timeout = DateTime.Now.Ticks + (Settings.Default.PressTunerTimeout * 10000000);
+                    var timeout = DateTime.Now.Ticks + (Settings.Default.PressTunerTimeout * TimeSpan.TicksPerSecond);
                     e.ScanData = new ScanDataConversion(ScannerType, "", false);
                     e.Message = Strings.PressButtonMessage;
                     worker.ReportProgress(0, e);
@@ -189,7 +189,7 @@ namespace ScanDownload.DataTier
                         e.ScanData.RawData = buffer;
                         e.ProcessNumber = 3;
                         worker.ReportProgress(0, e);
-                        var timeremaining = (int)((timeout - DateTime.Now.Ticks) / 10000000);
+                        var timeremaining = (int)((timeout - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond);
                         e.ScanData.Seconds = timeremaining;
 
                         if (buffer.Length > 0)
@@ -364,7 +364,7 @@ namespace ScanDownload.DataTier
                     Port.DiscardInBuffer();
                     Port.ReadExisting();
                     var received = "";
-                    var timeout = DateTime.Now.Ticks + (Settings.Default.PressTunerTimeout * 10000000);
+                    var timeout = DateTime.Now.Ticks + (Settings.Default.PressTunerTimeout * TimeSpan.TicksPerSecond);
                     e.ScanData = new ScanDataConversion(ScannerType, "", false);
                     e.Message = Strings.PressButtonMessage;
                     worker.ReportProgress(0, e);
@@ -375,7 +375,7 @@ namespace ScanDownload.DataTier
                         e.ScanData.RawData = buffer;
                         e.ProcessNumber = 3;
                         worker.ReportProgress(0, e);
-                        var timeremaining = (int)((timeout - DateTime.Now.Ticks) / 10000000);
+                        var timeremaining = (int)((timeout - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond);
                         e.ScanData.Seconds = timeremaining;
 
                         if (buffer.Length > 0)
