@@ -468,8 +468,7 @@ namespace ScanDownload
             // Without scan data, the comment text is not stored and no event is raised.
             if (_sdc != null)
             {
-                var get = (RichTextBox)sender;
-                _sdc.HeaderData.Comments = get.Text;
+                _sdc.HeaderData.Comments = ((RichTextBox)sender).Text;
                 var tmpArgs = new ScanEventArgs(_sdc);
                 OnUpdateComments(String.Empty, tmpArgs);
             }

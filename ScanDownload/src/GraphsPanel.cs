@@ -313,7 +313,7 @@ namespace ScanDownload
                             // while the scan list is enabled.
                             DisplayGraphs();
                             if (lgScanList.Enabled) {
-                                ((IDataProviderFactory)_stdp)?.PersistScanData(GetInfoData);
+                                _stdp?.PersistScanData(GetInfoData);
                             }
                             BtnGetData.Enabled = true;
                         }
@@ -972,10 +972,9 @@ namespace ScanDownload
             // The setter needs at least as many entries as there are graphs and assigns them in
             // control order.
             set {
-                var tmp = value;
                 var j = 0;
                 foreach (Graph gr in GraphPanel.Controls) {
-                    gr.edComments.Text = tmp[j++];
+                    gr.edComments.Text = value[j++];
                 }
             }
         }
@@ -1030,7 +1029,7 @@ namespace ScanDownload
                 }
                 // Scans loaded from the database are not written back through PersistScanData.
                 if (_currentDataLoadType != DataLoadType.FromDatabase) {
-                    ((IDataProviderFactory)_stdp).PersistScanData(GetInfoData);
+                    _stdp.PersistScanData(GetInfoData);
                 }
                 _stdp.CancelFlag = false;
                 try {
@@ -1192,21 +1191,21 @@ namespace ScanDownload
                 }));
 
                 if (GetInfoData != null) {
-                    var j = new[] {0};
+                    var j = 0;
                     if (ScanDefinitions != null) {
                         // Definitions are applied by position: definition n sets scan n. More
                         // definitions than downloaded scans makes the index go out of range, and
                         // the catch below reports it.
                         foreach (var def in ScanDefinitions) {
-                            _stdp.Scans[j[0]].HeaderData.ScanDescriptionId = def.ScanDescriptionId;
-                            _stdp.Scans[j[0]].HeaderData.Max = def.MoistureMax;
-                            _stdp.Scans[j[0]].HeaderData.Min = def.MoistureMin;
-                            _stdp.Scans[j[0]].HeaderData.ScanType = def.ScanType;
-                            _stdp.Scans[j[0]].HeaderData.PositionNumber = def.PositionNumber;
-                            _stdp.Scans[j[0]].HeaderData.Name = def.Title;
-                            j[0]++;
+                            _stdp.Scans[j].HeaderData.ScanDescriptionId = def.ScanDescriptionId;
+                            _stdp.Scans[j].HeaderData.Max = def.MoistureMax;
+                            _stdp.Scans[j].HeaderData.Min = def.MoistureMin;
+                            _stdp.Scans[j].HeaderData.ScanType = def.ScanType;
+                            _stdp.Scans[j].HeaderData.PositionNumber = def.PositionNumber;
+                            _stdp.Scans[j].HeaderData.Name = def.Title;
+                            j++;
                         }
-                        ((IDataProviderFactory)_stdp).PersistScanData(GetInfoData);
+                        _stdp.PersistScanData(GetInfoData);
                     }
                     MakeScansSameLength(ChkSameLengthScans.Checked);
 

@@ -204,9 +204,7 @@ namespace ScanDownload
             try
             {
                 double avg = num.Average();
-                double sumOfDerivation = 0;
                 double sum = num.Sum(t => Math.Pow(t - avg, 2));
-                num.ForEach(v => sumOfDerivation += Math.Pow(v, 2));
                 double numCount = num.Count;
                 return Math.Sqrt((sum) / (numCount - 1));
             }

@@ -70,8 +70,7 @@ namespace BraviRen.Charts
                 (chartShape as IChart).ChartTitle = string.Format("Scan {0}", count);
 
                 var series = ((IChart)chartShape).Series[0];
-                string headerAddress;
-                headerAddress = worksheet.Range[10, dataColumn].AddressLocal + ":" + worksheet.Range[521, dataColumn].AddressLocal;
+                var headerAddress = worksheet.Range[10, dataColumn].AddressLocal + ":" + worksheet.Range[521, dataColumn].AddressLocal;
                 series.Values = worksheet.Range[headerAddress];
                 // Charts go two per row. Odd scans sit at the left margin; even scans move one
                 // chart width right, and the row offset then advances by one chart height so the

@@ -206,14 +206,7 @@ namespace BraviRen.Helpers
             try
             {
                 var avg = num.Average();
-                var sumOfDerivation = 0d;
                 var sumOfDerivationAverage = num.Sum(t => Math.Pow((t - avg), 2));
-
-                // sumOfDerivation is accumulated here but never read by the result.
-                num.ForEach(v =>
-                {
-                    sumOfDerivation += Math.Pow(v, 2);
-                });
 
                 double numberCount = num.Count;
                 // Sample deviation divides by n - 1. A single value gives 0/0 = NaN, not an

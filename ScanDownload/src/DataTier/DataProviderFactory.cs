@@ -516,8 +516,6 @@ namespace ScanDownload.DataTier
             // path is joined by plain concatenation, so it must already end with a directory
             // separator.
             var fileName = $"{path}{scannerType}_TestData.txt";
-            // header is always empty, so only data is written.
-            var header = "";
 
             try
             {
@@ -528,7 +526,7 @@ namespace ScanDownload.DataTier
                     fi.Delete(); //remove existing file
                 using (StreamWriter sw = new StreamWriter(fileName, true))
                 {
-                    sw.Write("{0}{1}", header, data);
+                    sw.Write(data);
                 }
             }
             catch

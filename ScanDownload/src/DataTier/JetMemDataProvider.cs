@@ -483,8 +483,7 @@ namespace ScanDownload.DataTier
             ScanDataXml scans = xml.DeserializeObject(filename);
             foreach (Data ent in scans.ScanDataList)
             {
-                var text = ent.StrScanData;
-                if (text.Length > 3)
+                if (ent.StrScanData.Length > 3)
                 {
                     ScanDataConversion scan = new ScanDataConversion(ScannerType, ent.StrScanData)
                     {

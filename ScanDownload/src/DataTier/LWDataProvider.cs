@@ -67,8 +67,7 @@ namespace ScanDownload.DataTier
         /// </summary>
         public bool TestDataPort()
         {
-            var driveLetter = DriveLetter();
-            return driveLetter.Length > 0;
+            return DriveLetter().Length > 0;
 
         }
         private void SerialDataChanged(object sender, Events.ScanEventArgs e)
