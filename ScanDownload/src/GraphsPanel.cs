@@ -1159,7 +1159,7 @@ namespace ScanDownload
             if (lgScanList.SelectedRows.Count > 0) {
                 lgScanList.Rows[0].Selected = true;
             }
-            if (lgScanList.SelectedRows.Count <= 0 || lgScanList.SelectedRows[ColScanLabel].Index == evt.ScanData.Index) {
+            if (lgScanList.SelectedRows.Count <= 0 || lgScanList.SelectedRows[0].Index == evt.ScanData.Index) {
                 return;
             }
             lgScanList.SelectedRows[0].Selected = false;
@@ -1168,7 +1168,7 @@ namespace ScanDownload
                 return;
             }
             lgScanList.Rows[evt.ScanData.Index].Selected = true;
-            lgScanList.FirstDisplayedScrollingRowIndex = lgScanList.SelectedRows[ColScanLabel].Index;
+            lgScanList.FirstDisplayedScrollingRowIndex = lgScanList.SelectedRows[0].Index;
         }
       
         /// <summary>
