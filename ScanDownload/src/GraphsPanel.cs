@@ -601,7 +601,7 @@ namespace ScanDownload
         private void PortData(object sender, PortEventArgs e) {
             try {
                 if (!ChkShowTerminal.Checked) { return; }
-                var s1 = string.Format("Read Buffer Size: {0}\n" +
+                var lineSettings = string.Format("Read Buffer Size: {0}\n" +
                                        "Rts Enable: {1}" +
                                        "\nDtrEnable: {2}" +
                                        "\nReceived Bytes Threshold: {3}" +
@@ -619,7 +619,7 @@ namespace ScanDownload
                                       "\nEncoding: {7}\n{8}\n",
                     Strings.Open, _stdp.Port.PortName, _stdp.Port.BaudRate, _stdp.Port.DataBits,
                     _stdp.Port.Handshake, _stdp.Port.Parity, _stdp.Port.StopBits,
-                    _stdp.Port.Encoding, s1);
+                    _stdp.Port.Encoding, lineSettings);
 
                 ebRawData.Text += e.SerialPort.IsOpen ? s : "\n" + Strings.ClearData + " " + _stdp.Port.PortName + "\n";
             }
@@ -728,13 +728,12 @@ namespace ScanDownload
                     // four with tops 0, 210, 420, 630 moves Graph3 to 420 and Graph2 to 210.
                     for (var i = _stdp.Scans.Count; i > g.Index; i--) {
                         try {
-                            var graphName1 = $"Graph{i}";
-                            var g1 = (Graph)GraphPanel.Controls[graphName1];
-                            if (g1 == null) {
+                            var graph = (Graph)GraphPanel.Controls[$"Graph{i}"];
+                            if (graph == null) {
                                 continue;
                             }
-                            var g2 = (Graph)(GraphPanel.Controls[$"Graph{i - 1}"]);
-                            g1.Top = g2.Top;
+                            var graphAbove = (Graph)GraphPanel.Controls[$"Graph{i - 1}"];
+                            graph.Top = graphAbove.Top;
                         }
                         catch (Exception ex) {
                             ErrorLogger.LogErrorToFile(ex.ToString());
@@ -754,11 +753,11 @@ namespace ScanDownload
                 // The renumbering pairs GraphPanel.Controls with _stdp.Scans by position, so the
                 // controls must stay in the order DisplayGraphs added them. Names are 0-based
                 // ("Graph0") and LblNumber is 1-based.
-                foreach (Graph g1 in GraphPanel.Controls) {
+                foreach (Graph graph in GraphPanel.Controls) {
                     _stdp.Scans[selectedGraphIndex].Index = selectedGraphIndex;
-                    g1.Name = $"Graph{selectedGraphIndex}";
-                    g1.Heading = _stdp.Scans[selectedGraphIndex++].HeaderData.Name ?? "";
-                    g1.LblNumber.Text = selectedGraphIndex.ToString(CultureInfo.InvariantCulture);
+                    graph.Name = $"Graph{selectedGraphIndex}";
+                    graph.Heading = _stdp.Scans[selectedGraphIndex++].HeaderData.Name ?? "";
+                    graph.LblNumber.Text = selectedGraphIndex.ToString(CultureInfo.InvariantCulture);
                 }
             }
             catch (Exception ex) {
@@ -1240,18 +1239,18 @@ namespace ScanDownload
                     lgScanList.Invoke((MethodInvoker)(() => {
                         lgScanList.Rows.Add(lgrItem);
                     }));
-                    var cnt1 = cnt;
+                    var row = cnt;
                     lgScanList.Invoke((MethodInvoker)(() => {
-                        lgScanList.Rows[cnt1].Cells[ColScanLabel].Value = $"{Strings.Scan} {lgScanList.Rows.Count}";
+                        lgScanList.Rows[row].Cells[ColScanLabel].Value = $"{Strings.Scan} {lgScanList.Rows.Count}";
                     }));
                     lgScanList.Invoke((MethodInvoker)(() => {
-                        lgScanList.Rows[cnt1].Tag = "";
+                        lgScanList.Rows[row].Tag = "";
                     }));
                     lgScanList.Invoke((MethodInvoker)(() => {
-                        lgScanList.Rows[cnt1].Cells[ColIcon].Value = Resources.Add;
+                        lgScanList.Rows[row].Cells[ColIcon].Value = Resources.Add;
                     }));
                     lgScanList.Invoke((MethodInvoker)(() => {
-                        lgScanList.Rows[cnt1].Cells[ColHeading].Value = heading;
+                        lgScanList.Rows[row].Cells[ColHeading].Value = heading;
                     }));
                     cnt = lgScanList.Rows.Count;
                 }
